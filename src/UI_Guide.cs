@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class UI_Guide : MonoBehaviour
+{
+    /// <summary>
+    /// Both buttons do the same thing, so either can be wired to close the guide.
+    /// </summary>
+    public void OnBtnReturn()
+    {
+        MonoSingleton<UIManager>.Instance.Back();
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+    }
+
+    public void OnBtnBack()
+    {
+        MonoSingleton<UIManager>.Instance.Back();
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+    }
+
+}

@@ -1,0 +1,147 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Revive offer. The cost rises with each revive and the panel stops offering after three.
+/// </summary>
+public class UI_Revive : MonoBehaviour
+{
+    public Text txtReviveCosts;
+    public Text txtReviveUp;
+    public Text txtReviveDown;
+    public Text txtReviveTips;
+
+    /// <summary>
+    /// The cost is set in OnEnable. When three revives are used up it is not reassigned and keeps
+    /// its last value.
+    /// </summary>
+    private int reviveCosts = 999999999;
+    private bool fading = false;
+    private Color originalColor;
+    private Color transparentColor;
+    private float startFadingTimep;
+    /// <summary>
+    /// The tip fades fully in about 3.3 s, because the Lerp factor is elapsed seconds × 0.3.
+    /// </summary>
+    private float fadingSpeed = 0.3f;
+    /// <summary>
+    /// Set by the button handler and read in Update, so each new tip starts its fade on the next
+    /// frame. A repeated tap restarts the fade from full colour.
+    /// </summary>
+    private bool isTipping = false;
+    private string tipContent = string.Empty;
+
+    /// <summary>
+    /// The tip starts out invisible. Its authored colour is kept so each tip can restore it.
+    /// </summary>
+    private void Start()
+    {
+        originalColor = txtReviveTips.color;
+        transparentColor = originalColor;
+        transparentColor.a = 0;
+        txtReviveTips.color = transparentColor;
+    }
+
+    private void OnEnable()
+    {
+        // Costs per revive taken so far: 0 → 50, 1 → 100, 2 → 200.
+        if (MonoSingleton<GameManager>.Instance.ReviveTimes < 3)
+        {
+            txtReviveUp.gameObject.SetActive(true);
+            txtReviveDown.gameObject.SetActive(true);
+            switch (MonoSingleton<GameManager>.Instance.ReviveTimes)
+            {
+                case 0:
+                    reviveCosts = 50;
+                    break;
+                case 1:
+                    reviveCosts = 100;
+                    break;
+                case 2:
+                    reviveCosts = 200;
+                    break;
+            }
+            txtReviveCosts.text = reviveCosts + " 金币";
+        }
+        else
+        {
+            txtReviveUp.gameObject.SetActive(false);
+            txtReviveDown.gameObject.SetActive(false);
+            txtReviveCosts.text = "很抱歉，您最多只可复活3次。";
+        }
+
+    }
+
+    private void Update()
+    {
+        if (isTipping)
+        {
+            txtReviveTips.gameObject.SetActive(true);
+            txtReviveTips.text = tipContent;
+            txtReviveTips.color = originalColor;
+            startFadingTimep = Time.time;
+            fading = true;
+            isTipping = false;
+        }
+        // Time.time does not advance while Time.timeScale is 0, so the fade holds until time runs
+        // again.
+        if (fading)
+        {
+            txtReviveTips.color = Color.Lerp(originalColor, transparentColor, (Time.time - startFadingTimep) * fadingSpeed);
+            // The fade ends once alpha falls below 2/255, about 3.3 s in, instead of waiting for
+            // exactly 0.
+            if (txtReviveTips.color.a < 2f / 255f)
+            {
+                txtReviveTips.color = transparentColor;
+                startFadingTimep = 0;
+                fading = false;
+                txtReviveTips.gameObject.SetActive(false);
+            }
+        }
+    }
+
+    public void OnBtnConfirm()
+    {
+        if (MonoSingleton<GameManager>.Instance.ReviveTimes < 3)
+        {
+            // Coins are read from and written to PlayerPrefs "Coin". For example, with 120 coins a
+            // second revive at 100 leaves 20.
+            if (reviveCosts <= PlayerPrefs.GetInt("Coin", 0))
+            {
+                PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin", 0) - reviveCosts);
+                // Any tip still fading is cleared so it does not remain after the panel closes.
+                txtReviveTips.color = transparentColor;
+                startFadingTimep = 0;
+                fading = false;
+                txtReviveTips.gameObject.SetActive(false);
+                MonoSingleton<UIManager>.Instance.Back();
+                MonoSingleton<AudioManager>.Instance.PlayUIAudio("coins_pay");
+                MonoSingleton<GameManager>.Instance.player.GetComponent<Player>().Revive();
+                // The time scale is restored last, after the player is revived and the panel is
+                // closed.
+                Time.timeScale = 1f;
+            }
+            else
+            {
+                tipContent = "很抱歉，您的余额不足...";
+                isTipping = true;
+                MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Hit_Block_4");
+            }
+        }
+        else
+        {
+            // With no revives left, confirming behaves the same as cancelling.
+            OnBtnCancel();
+        }
+    }
+
+    public void OnBtnCancel()
+    {
+        txtReviveTips.color = transparentColor;
+        startFadingTimep = 0;
+        fading = false;
+        txtReviveTips.gameObject.SetActive(false);
+        MonoSingleton<UIManager>.Instance.Back();
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+    }
+}
