@@ -2046,7 +2046,7 @@ public class GameManager : MonoSingleton<GameManager>
     IEnumerator OpenGameOver()
     {  
         yield return new WaitForSeconds(0.7f);
-        MonoSingleton<UIManager>.Instance.OpenPanel(UIPanels.GameOverPanel, true);
+        MonoSingleton<UIManager>.Instance.OpenPanel((int)PanelType.GameOver, true);
     }
 
 //选择使用的角色
