@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in's state is static: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh run of the game through the example host, with its own saved data (PlayerPrefs) in a
+/// temporary file; Dispose checks that the engine caught no exception.
+/// </summary>
+public sealed class Game : IDisposable
+{
+    public readonly StringWriter Output = new StringWriter();
+    public readonly string PrefsPath;
+    public Host Host;
+
+    public Game(string prefsPath = null)
+    {
+        PrefsPath = prefsPath ?? Path.GetTempFileName();
+        if (prefsPath == null) File.Delete(PrefsPath);
+        Host = new Host(Output, PrefsPath);
+    }
+
+    public GameManager Manager => GameManager.Instance;
+    public Player Player => Manager.player.GetComponent<Player>();
+
+    /// <summary>Runs the commands and returns the screen after the last one.</summary>
+    public string Run(params string[] commands)
+    {
+        foreach (string command in commands) Host.Execute(command);
+        return Host.Screen();
+    }
+
+    public string Play() => Run("click UI_Main.OnBtnPlay", "wait 1", "land");
+
+    public string Jump() => Run("press", "release", "land");
+
+    public static T Find<T>() where T : Component =>
+        Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).First(c => c != null);
+
+    public void Dispose()
+    {
+        Assert.Equal(0, Engine.ExceptionCount);
+        File.Delete(PrefsPath);
+    }
+}
