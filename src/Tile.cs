@@ -82,28 +82,28 @@ public class Tile : MonoBehaviour
             case 8: Sp.sprite = sprites[8]; break;
             case 9: //上下移动
                 Sp.sprite = sprites[0];
-                speed = MonoSingleton<GameManager>.Instance.Advance.snowL_MovingVertically.speed;
-                distance = MonoSingleton<GameManager>.Instance.Advance.snowL_MovingVertically.distance;
+                speed = MonoSingleton<GameManager>.Instance.Advance.grassL_MovingVertically.speed;
+                distance = MonoSingleton<GameManager>.Instance.Advance.grassL_MovingVertically.distance;
                 // The oscillation is measured against this spawn position, so the tile must
                 // already be placed before it is enabled.
                 startPos = transform.position;
                 break;
             case 10://上下移动
                 Sp.sprite = sprites[1];
-                speed = MonoSingleton<GameManager>.Instance.Advance.snowM_MovingVertically.speed;
-                distance = MonoSingleton<GameManager>.Instance.Advance.snowM_MovingVertically.distance;
+                speed = MonoSingleton<GameManager>.Instance.Advance.grassM_MovingVertically.speed;
+                distance = MonoSingleton<GameManager>.Instance.Advance.grassM_MovingVertically.distance;
                 startPos = transform.position;
                 break;
             case 11://左右移动
                 Sp.sprite = sprites[0];
-                speed = MonoSingleton<GameManager>.Instance.Advance.snowL_MovingHorizontally.speed;
-                distance = MonoSingleton<GameManager>.Instance.Advance.snowL_MovingHorizontally.distance;
+                speed = MonoSingleton<GameManager>.Instance.Advance.grassL_MovingHorizontally.speed;
+                distance = MonoSingleton<GameManager>.Instance.Advance.grassL_MovingHorizontally.distance;
                 startPos = transform.position;
                 break;
             case 12://左右移动
                 Sp.sprite = sprites[1];
-                speed = MonoSingleton<GameManager>.Instance.Advance.snowM_MovingHorizontally.speed;
-                distance = MonoSingleton<GameManager>.Instance.Advance.snowM_MovingHorizontally.distance;
+                speed = MonoSingleton<GameManager>.Instance.Advance.grassM_MovingHorizontally.speed;
+                distance = MonoSingleton<GameManager>.Instance.Advance.grassM_MovingHorizontally.distance;
                 startPos = transform.position;
                 break;
             case 13://上下移动
@@ -156,14 +156,14 @@ public class Tile : MonoBehaviour
                 break;
             case 21://上下移动
                 Sp.sprite = sprites[2];
-                speed = MonoSingleton<GameManager>.Instance.Advance.snowS_MovingVertically.speed;
-                distance = MonoSingleton<GameManager>.Instance.Advance.snowS_MovingVertically.distance;
+                speed = MonoSingleton<GameManager>.Instance.Advance.grassS_MovingVertically.speed;
+                distance = MonoSingleton<GameManager>.Instance.Advance.grassS_MovingVertically.distance;
                 startPos = transform.position;
                 break;
             case 22://左右移动
                 Sp.sprite = sprites[2];
-                speed = MonoSingleton<GameManager>.Instance.Advance.snowS_MovingHorizontally.speed;
-                distance = MonoSingleton<GameManager>.Instance.Advance.snowS_MovingHorizontally.distance;
+                speed = MonoSingleton<GameManager>.Instance.Advance.grassS_MovingHorizontally.speed;
+                distance = MonoSingleton<GameManager>.Instance.Advance.grassS_MovingHorizontally.distance;
                 startPos = transform.position;
                 break;
             case 23://上下移动
