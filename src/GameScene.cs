@@ -138,6 +138,7 @@ public static class GameScene
         gameManager.tile = startTile;
         gameManager.BGs = backgrounds;
         gameManager.background = background;
+        gameManager.items = new List<GameObject>();
 
         BGManager bgManager = Create("BGManager").AddComponent<BGManager>();
         bgManager.cloudPrefab = cloudPrefab;

@@ -22,6 +22,7 @@ public sealed class Game : IDisposable
         PrefsPath = prefsPath ?? Path.GetTempFileName();
         if (prefsPath == null) File.Delete(PrefsPath);
         Host = new Host(Output, PrefsPath);
+        UnityEngine.Random.InitState(1);
     }
 
     public GameManager Manager => GameManager.Instance;
@@ -36,7 +37,38 @@ public sealed class Game : IDisposable
 
     public string Play() => Run("click UI_Main.OnBtnPlay", "wait 1", "land");
 
-    public string Jump() => Run("press", "release", "land");
+    /// <summary>A short jump, a landing on the next tile and time for the tile left behind to recycle.</summary>
+    public void Jump()
+    {
+        Host.Press();
+        Host.Release();
+        Host.Land();
+        Host.Wait(0.5f);
+    }
+
+    /// <summary>Lands at the end of each arc of an N-jump, as physics would; returns the arcs.</summary>
+    public int LandEachArc()
+    {
+        int arcs = 0;
+        while (Manager.IsNjumping)
+        {
+            bool inArc = Manager.IsNjumping_n;
+            Host.Wait(1 / 60f);
+            if (inArc && !Manager.IsNjumping_n)
+            {
+                Host.Land();
+                arcs++;
+            }
+        }
+        return arcs;
+    }
+
+    public void ClimbTo(float height)
+    {
+        while (Manager.Height < height) Jump();
+    }
+
+    public static void Save(string key, int value) => PlayerPrefs.SetInt(key, value);
 
     public static T Find<T>() where T : Component =>
         Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).First(c => c != null);

@@ -1,10 +1,14 @@
+using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
+/// <summary>One short test for each job in JOBS.md, driven through the example host.</summary>
 public class JobTests
 {
     [Fact]
-    public void Start_OpensMainMenuWithSavedSkinAndMusic()
+    public void Job01_Start_OpensMainMenuWithSkinMusicSettingsAndClouds()
     {
         using var game = new Game();
         string screen = game.Host.Screen();
@@ -12,5 +16,202 @@ public class JobTests
         Assert.Contains("player: [Luke_jump]", screen);
         Assert.Equal(Consts.BGMain, AudioManager.Instance.bgAudio.clip.name);
         Assert.True(AudioManager.Instance.bgAudio.isPlaying);
+        Assert.Equal(1, AudioManager.Instance.bgAudio.volume);
+        Assert.Equal(1, PlayerPrefs.GetInt("IsMusicOn"));
+        game.Run("wait 20");
+        Cloud cloud = Game.Find<Cloud>();
+        float x = cloud.transform.position.x;
+        game.Run("wait 1");
+        Assert.True(cloud.transform.position.x > x);
+    }
+
+    [Fact]
+    public void Job02_Play_FadesAndOpensTheHud()
+    {
+        using var game = new Game();
+        game.Run("click UI_Main.OnBtnPlay", "wait 0.2");
+        Assert.True(UI_ScreenGradient.Instance.imgBlack.color.a > 0);
+        string screen = game.Run("wait 0.8");
+        Assert.StartsWith("panels: InGame\n", screen.Replace("\r", ""));
+        Assert.Contains("txtName: Luke", screen);
+        Assert.Contains("imgIconInGame: [Luke_head]", screen);
+        Assert.Contains("txtCoin: 0", screen);
+        Assert.Contains("txtScore: 0", screen);
+        Assert.Contains("hp2: [Heart]", screen);
+        Assert.Contains("springFG: [SpringBar] fill 0.00", screen);
+        Assert.Equal(Consts.BGInGame, AudioManager.Instance.bgAudio.clip.name);
+        Assert.Equal(GameState.RUNNING, game.Manager.gameState);
+    }
+
+    [Fact]
+    public void Job03_Land_StandsOnTheTileAndRecyclesTheOneLeft()
+    {
+        using var game = new Game();
+        string screen = game.Play();
+        GameObject first = game.Manager.CurrentTile;
+        Assert.NotEqual(game.Manager.tile, first);
+        Assert.Equal(first.transform.position.y + 0.75f, game.Manager.player.transform.position.y, 3);
+        Assert.Contains("txtLevel: Level 1", screen);
+        int pooled = game.Manager.tilePool.Count;
+        game.Jump();
+        Assert.False(first.activeSelf);
+        Assert.Contains(first, game.Manager.tilePool);
+        Assert.Equal(pooled, game.Manager.tilePool.Count);
+        Assert.True(game.Manager.NextTile.activeSelf);
+        Assert.True(game.Manager.NextTile.transform.position.y > game.Manager.CurrentTile.transform.position.y);
+    }
+
+    [Fact]
+    public void Job04_ChargeAndJump_FillsTheSpringBarAimsAndJumps()
+    {
+        using var game = new Game();
+        game.Play();
+        string screen = game.Run("press", "drag 300 0", "wait 0.8");
+        Assert.True(game.Player.jumpDir.activeSelf);
+        Assert.Contains("springFG: [SpringBar] fill 0.54", screen);
+        game.Run("release");
+        Assert.False(game.Player.jumpDir.activeSelf);
+        Vector2 velocity = game.Manager.player.GetComponent<Rigidbody2D>().velocity;
+        Vector2 aim = new Vector2(3.125f * 0.1f, 1.5f).normalized;
+        float charge = velocity.magnitude / 15;
+        Assert.Equal(0.833f, charge, 2);
+        Assert.Equal(aim.x, velocity.normalized.x, 3);
+        Assert.Equal(Consts.UIJump, AudioManager.Instance.uiAudio.clip.name);
+    }
+
+    [Fact]
+    public void Job05_Climb_ScoresMetresLevelsUpAndTheCameraFollows()
+    {
+        using var game = new Game();
+        game.Play();
+        float cameraY = Camera.main.transform.position.y;
+        game.ClimbTo(100);
+        game.Jump();
+        string screen = game.Host.Screen();
+        Assert.Contains($"txtHeight: {game.Manager.Height}米", screen);
+        Assert.Equal((int)Mathf.Floor(game.Manager.Height), game.Manager.Score);
+        Assert.Equal(2, game.Manager.Level);
+        Assert.Equal(0, game.Manager.Advance.grassM.weight);
+        Assert.Equal(20, game.Manager.Advance.sandM.weight);
+        Assert.True(Camera.main.transform.position.y > cameraY + 90);
+        Assert.Equal(Camera.main.transform.position.y - 11, game.Manager.floor.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void Job06_Coins_AppearFromTenMetresAndAreCollected()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Manager.Advance.coinProbability = 1;
+        game.ClimbTo(10);
+        game.Jump();
+        Coin coin = Game.Find<Coin>();
+        Assert.Equal(game.Manager.NextTile.transform.position.y + 1, coin.transform.position.y, 3);
+        int score = game.Manager.Score;
+        string screen = game.Run("touch Coin");
+        Assert.Contains("txtCoin: 1", screen);
+        Assert.Equal(score + 10, game.Manager.Score);
+        Assert.False(coin.gameObject.activeSelf);
+        Assert.Contains(coin.gameObject, game.Manager.coinPool);
+        Assert.Equal(Consts.UICoinPickUp, AudioManager.Instance.uiAudio.clip.name);
+    }
+
+    [Fact]
+    public void Job07_Items_GoToTheItemsBarAndAreUsed()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Manager.Advance.itemProbability = 1;
+        game.ClimbTo(100);
+        game.Jump();
+        while (Engine.Objects.All(o => o.GetComponent<UI_Item>() == null || !o.activeInHierarchy))
+        {
+            game.Jump();
+            game.Run("touch Item");
+        }
+        UI_Item slot = Game.Find<UI_Item>();
+        string screen = game.Host.Screen();
+        Assert.Contains("txtNum: × 1", screen);
+        Assert.Contains("txtItem: 捡到", screen);
+        game.Run("click UI_Item.ClickItem");
+        if (slot.ItemType == 1) Assert.Equal(3, game.Manager.Hp);
+        else Assert.Equal(new[] { 0, 0, 3, 5, 10 }[slot.ItemType], game.LandEachArc());
+        game.Run("wait 0.1");
+        Assert.False(slot);
+    }
+
+    [Fact]
+    public void Job08_Skill_ChargesForTwentySecondsThenLukeJumpsTenTimes()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Run("press", "wait 20.5", "release");
+        string screen = game.Run("wait 0.1");
+        Assert.Contains("imgSkill: [Skill_NJump]", screen);
+        screen = game.Run("click UI_InGame.OnBtnSkill");
+        Assert.Contains("txtSkill: 技能效果: 十连跳！", screen);
+        Assert.False(game.Manager.ui_InGame.skillBtn.activeSelf);
+        Assert.Equal(10, game.LandEachArc());
+        screen = game.Run("wait 1");
+        Assert.DoesNotContain("txtSkill", screen);
+    }
+
+    [Fact]
+    public void Job09_BlackHole_FlipsTheWorld()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Manager.Advance.blackHoleProbability = 1;
+        game.ClimbTo(10);
+        game.Jump();
+        game.Run("touch BlackHole", "wait 1");
+        Assert.Equal(-1, game.Player.InBlackHole);
+        Assert.Equal(game.Manager.CurrentTile.transform.position.y + 1, game.Manager.player.transform.position.y, 3);
+        Assert.Equal("BG_ReversedWorld", game.Manager.background.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal(Consts.BGInGame_BlackHole, AudioManager.Instance.bgAudio.clip.name);
+        Assert.Equal(0.75f, game.Manager.Advance.coinProbability);
+        Assert.Contains("txtTips: " + Consts.TIPSBlackHole, game.Host.Screen());
+        game.Run("land", "press", "drag 300 0", "release");
+        Assert.True(game.Manager.player.GetComponent<Rigidbody2D>().velocity.x < 0);
+    }
+
+    [Fact]
+    public void Job10_Enemies_PatrolFromAThousandMetresAndHurt()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Manager.Advance.enemyProbability = 1;
+        game.Manager.PlayerInitHeight -= 1000;
+        game.Jump();
+        Enemy enemy = Game.Find<Enemy>();
+        float startX = enemy.transform.position.x, scale = enemy.transform.localScale.x;
+        game.Run("wait 0.5");
+        Assert.True(enemy.transform.position.x < startX);
+        for (int frame = 0; frame < 600 && enemy.transform.localScale.x == scale; frame++) game.Host.Wait(1 / 60f);
+        Assert.Equal(-scale, enemy.transform.localScale.x);
+        float distance = enemy.Distance[int.Parse(enemy.name)];
+        Assert.Equal(startX - distance, enemy.transform.position.x, 0);
+        game.Run("touch Enemy");
+        Assert.Equal(2, game.Manager.Hp);
+    }
+
+    [Fact]
+    public void Job11_Lava_RisesAtLevelThirteenAndKills()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Manager.Level = 13;
+        string screen = game.Run("wait 0.1");
+        GameObject lava = Engine.Objects.First(o => o.tag == "Lava");
+        float y = lava.transform.position.y;
+        Assert.Equal(Camera.main.transform.position.y - 41, y, 0);
+        Assert.Contains("txtTips: " + Consts.TIPSLava, screen);
+        Assert.Equal(1.2f, AudioManager.Instance.bgAudio.pitch, 3);
+        game.Run("wait 21");
+        Assert.True(lava.transform.position.y > y + 10);
+        Assert.Equal(1.3f, AudioManager.Instance.bgAudio.pitch, 3);
+        game.Run("touch Lava", "wait 1");
+        Assert.Equal(0, game.Manager.Hp);
+        Assert.StartsWith("panels: GameOver", game.Host.Screen());
     }
 }
