@@ -11,8 +11,9 @@ public class UIManager : MonoSingleton<UIManager>
 
     private Stack<GameObject> openPanels = new Stack<GameObject>();
 
-    void Start()
+    protected override void Awake()
     {
+        base.Awake();
         OpenPanel((int)PanelType.Main, true);
     }
 

@@ -63,6 +63,9 @@ public sealed class Game : IDisposable
         return arcs;
     }
 
+    /// <summary>Three falls onto the floor, each after the camera has settled and the floor is back.</summary>
+    public string Die() => Run("touch Floor", "wait 2", "touch Floor", "wait 2", "touch Floor", "wait 1");
+
     public void ClimbTo(float height)
     {
         while (Manager.Height < height) Jump();

@@ -1,4 +1,7 @@
+using System;
+using System.Collections;
 using System.IO;
+using DG.Tweening;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -213,5 +216,219 @@ public class JobTests
         game.Run("touch Lava", "wait 1");
         Assert.Equal(0, game.Manager.Hp);
         Assert.StartsWith("panels: GameOver", game.Host.Screen());
+    }
+
+    [Fact]
+    public void Job12_HurtAndDeath_CostsHeartsThenEndsTheGame()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Jump();
+        game.Manager.Coin = 7;
+        string screen = game.Run("touch Floor");
+        Assert.Equal(2, game.Manager.Hp);
+        Assert.DoesNotContain("hp2:", screen);
+        Assert.Equal(game.Manager.CurrentTile.transform.position.y + 1, game.Manager.player.transform.position.y, 3);
+        Assert.True(game.Manager.Die);
+        Assert.False(game.Manager.floor.activeSelf);
+        game.Run("wait 2.1");
+        Assert.False(game.Manager.Die);
+        Assert.True(game.Manager.floor.activeSelf);
+        Assert.Equal(Color.white, game.Manager.player.GetComponent<SpriteRenderer>().color);
+        game.Run("touch Floor", "wait 2", "touch Floor");
+        Assert.Equal(GameState.GAMEOVER, game.Manager.gameState);
+        Assert.Single(Camera.main.gameObject.GetComponents<iTween>());
+        Assert.True(game.Manager.ui_InGame.white.activeSelf);
+        Assert.Equal(7, PlayerPrefs.GetInt("Coin"));
+        Assert.StartsWith("panels: InGame", game.Run("wait 0.6"));
+        screen = game.Run("wait 0.2");
+        Assert.StartsWith("panels: GameOver", screen);
+        Assert.Contains("txtBest: 0", screen);
+        Assert.Contains("txtScore: " + game.Manager.Score, screen);
+        Assert.True(AudioManager.Instance.bgAudio.pitch < 0.6f);
+    }
+
+    [Fact]
+    public void Job13_Revive_TakesCoinsOrSaysNotEnough()
+    {
+        using var game = new Game();
+        game.Play();
+        Game.Save("Coin", 120);
+        game.Die();
+        string screen = game.Run("click UI_GameOver.OnBtnRevive");
+        Assert.StartsWith("panels: GameOver Revive", screen);
+        Assert.Contains("txtReviveCosts: 50 金币", screen);
+        screen = game.Run("click UI_Revive.OnBtnConfirm");
+        Assert.StartsWith("panels: InGame", screen);
+        Assert.Equal(70, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(3, game.Manager.Hp);
+        Assert.Equal(GameState.RUNNING, game.Manager.gameState);
+        game.Run("wait 2");
+        game.Die();
+        game.Run("click UI_GameOver.OnBtnRevive");
+        screen = game.Run("click UI_Revive.OnBtnConfirm", "wait 0.1");
+        Assert.Contains("txtReviveTips: " + Consts.TIPSReviveCannotBuy, screen);
+        Assert.Equal(70, PlayerPrefs.GetInt("Coin"));
+        Assert.DoesNotContain("txtReviveTips", game.Run("wait 4"));
+        Assert.StartsWith("panels: GameOver\n", game.Run("click UI_Revive.OnBtnCancel").Replace("\r", ""));
+    }
+
+    [Fact]
+    public void Job14_BackToMenu_SavesTheBoardAndReloads()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Jump();
+        game.Jump();
+        int score = game.Manager.Score;
+        game.Die();
+        GameManager before = game.Manager;
+        string screen = game.Run("click UI_GameOver.OnBtnBack");
+        Assert.StartsWith("panels: Main", screen);
+        Assert.NotSame(before, game.Manager);
+        Assert.Equal(score, PlayerPrefs.GetInt("BestScore"));
+        Assert.Equal(score, PlayerPrefs.GetInt("BestScore_1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("BestScore_1_Icon"));
+        Assert.Equal("Luke", PlayerPrefs.GetString("BestScore_1_Name"));
+    }
+
+    [Fact]
+    public void Job15_Pause_StopsTimeAndResumesOrGoesBack()
+    {
+        using var game = new Game();
+        game.Play();
+        game.Manager.Coin = 3;
+        string screen = game.Run("click UI_InGame.OnBtnPause");
+        Assert.StartsWith("panels: InGame Pause", screen);
+        Assert.Contains("imgIconPause: [Luke_head]", screen);
+        Assert.Equal(0, Time.timeScale);
+        float time = Time.time;
+        game.Run("wait 1");
+        Assert.Equal(time, Time.time);
+        screen = game.Run("click UI_Pause.OnBtnReturn");
+        Assert.StartsWith("panels: InGame\n", screen.Replace("\r", ""));
+        Assert.Contains("txtCoin: 3", screen);
+        Assert.Equal(GameState.RUNNING, game.Manager.gameState);
+        Assert.Equal(1, Time.timeScale);
+        screen = game.Run("click UI_InGame.OnBtnPause", "click UI_Pause.OnBtnBack");
+        Assert.StartsWith("panels: Main", screen);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void Job16_Store_BuysThenSelectsASkin()
+    {
+        using var game = new Game();
+        Game.Save("Coin", 250);
+        string screen = game.Run("click UI_Main.OnBtnStore");
+        Assert.StartsWith("panels: Main Store", screen);
+        Assert.Contains("txtCoin: 250", screen);
+        Assert.Contains("txtCoin: 200", screen);
+        Assert.False(Game.Find<UI_Store>().skinCoins[0].activeSelf);
+        screen = game.Run("click UI_Store.OnBtnClick 2", "wait 0.1");
+        Assert.Single(Game.Find<UI_Store>().skinItems[2].GetComponents<iTween>());
+        Assert.Empty(Game.Find<UI_Store>().skinItems[1].GetComponents<iTween>());
+        Assert.Contains("txtStoreTips: " + Consts.TIPSStoreCharacter3, screen);
+        Assert.Contains("txtConfirm: 购 买", screen);
+        screen = game.Run("click UI_Store.OnBtnConfirm", "wait 0.1");
+        Assert.Equal(50, PlayerPrefs.GetInt("Coin"));
+        Assert.Contains("txtStoreTips: " + Consts.TIPSStoreBuy, screen);
+        Assert.Contains("txtConfirm: 确 认", screen);
+        screen = game.Run("click UI_Store.OnBtnConfirm");
+        Assert.StartsWith("panels: Main\n", screen.Replace("\r", ""));
+        Assert.Contains("player: [Jack_jump]", screen);
+        Assert.Equal(2, PlayerPrefs.GetInt("selectSkin"));
+        Assert.Equal(2, game.Manager.SkillType);
+        Assert.Equal("Jack_idle0", game.Manager.player.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Contains("imgIconInGame: [Jack_head]", game.Run("click UI_Main.OnBtnPlay", "wait 1"));
+    }
+
+    [Fact]
+    public void Job17_Scores_ShowsTheSavedRows()
+    {
+        using var game = new Game();
+        Game.Save("BestScore_1", 30);
+        Game.Save("BestScore_1_Icon", 1);
+        PlayerPrefs.SetString("BestScore_1_Name", "Percy");
+        string screen = game.Run("click UI_Main.OnBtnScores");
+        Assert.StartsWith("panels: Main Rank", screen);
+        Assert.Contains("imgIcon1: [Percy_head]", screen);
+        Assert.Contains("name1: Percy", screen);
+        Assert.Contains("score1: 30", screen);
+        Assert.DoesNotContain("imgIcon2", screen);
+        Assert.Contains("score2: \n", screen.Replace("\r", ""));
+    }
+
+    [Fact]
+    public void Job18_Settings_SwitchSaveAndRestore()
+    {
+        using var game = new Game();
+        game.Run("click UI_Main.OnBtnSettings");
+        string screen = game.Run("click UI_Settings.OnBtnMusic_Off", "click UI_Settings.OnBtnSoundEffects_Off");
+        Assert.Contains("bgMusicBtnOn: On RGBA(0.50, 0.50, 0.50, 1.00)", screen);
+        Assert.Contains("bgMusicBtnOff: Off\n", screen.Replace("\r", ""));
+        Assert.Equal(0, AudioManager.Instance.bgAudio.volume);
+        Assert.Equal(0, AudioManager.Instance.uiAudio.volume);
+        Assert.Equal(0, PlayerPrefs.GetInt("IsMusicOn"));
+        using var again = new Game(game.PrefsPath);
+        Assert.Equal(0, AudioManager.Instance.bgAudio.volume);
+        Assert.Equal(0, AudioManager.Instance.uiAudio.volume);
+        Assert.Contains("soundEffectsBtnOn: On RGBA(0.50, 0.50, 0.50, 1.00)", again.Run("click UI_Main.OnBtnSettings"));
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { again.Run("click UI_Settings.OnBtnShare"); }
+        finally { Console.SetOut(console); }
+        Assert.Contains("OnBtnShare", log.ToString());
+    }
+
+    [Fact]
+    public void Job19_Guide_OpensAndCloses()
+    {
+        using var game = new Game();
+        Assert.StartsWith("panels: Main Guide", game.Run("click UI_Main.OnBtnGuide"));
+        Assert.StartsWith("panels: Main\n", game.Run("click UI_Guide.OnBtnBack").Replace("\r", ""));
+    }
+
+    [Fact]
+    public void Job20_Scenery_MovesAndAnimates()
+    {
+        using var game = new Game();
+        Transform lava = Engine.Objects.First(o => o.tag == "Lava").transform;
+        Transform picture = Game.Find<UI_Main>().player.transform;
+        float lavaX = lava.position.x, pictureY = picture.position.y;
+        game.Run("wait 0.25");
+        Assert.NotEqual(lavaX, lava.position.x);
+        Assert.True(Math.Abs(lava.position.x - lavaX) <= 0.1f);
+        Assert.True(picture.position.y > pictureY + 10);
+        Assert.Equal(Camera.main.orthographicSize * 4 * Screen.width / Screen.height / 12, game.Manager.background.transform.localScale.x, 3);
+        game.Run("wait 3.9");
+        Assert.All(Game.Find<BurstController>().particleSystems, p => Assert.Equal(2, p.particleCount));
+        game.Play();
+        var frames = Enumerable.Range(0, 30).Select(_ => { game.Host.Wait(1 / 60f); return game.Manager.player.GetComponent<SpriteRenderer>().sprite.name; }).ToList();
+        Assert.Contains("Luke_idle0", frames);
+        Assert.Contains("Luke_idle1", frames);
+        Engine.SendMessage(game.Manager.player, "OnCollisionExit2D", new Collision2D(game.Manager.CurrentTile.GetComponent<Collider2D>()));
+        game.Run("wait 0.3");
+        Assert.Equal("Luke_jump", game.Manager.player.GetComponent<SpriteRenderer>().sprite.name);
+    }
+
+    [Fact]
+    public void Job21_DOTweenInstruction_HoldsACoroutineUntilTheTweenCompletes()
+    {
+        using var game = new Game();
+        Tween fade = game.Manager.background.GetComponent<SpriteRenderer>().DOFade(0, 1);
+        bool done = false;
+        IEnumerator Wait()
+        {
+            yield return new DOTweenCYInstruction.WaitForCompletion(fade);
+            done = true;
+        }
+        game.Manager.StartCoroutine(Wait());
+        game.Run("wait 0.9");
+        Assert.False(done);
+        game.Run("wait 0.2");
+        Assert.True(done);
+        Assert.Equal(0, game.Manager.background.GetComponent<SpriteRenderer>().color.a);
     }
 }
