@@ -116,6 +116,9 @@ public class Host
         Collider2D tileCollider = tile.GetComponent<Collider2D>();
         BoxCollider2D box = player.GetComponent<BoxCollider2D>();
         player.transform.position = tile.transform.position + new Vector3(0, tileCollider.bounds.size.y * 0.5f + box.bounds.size.y * 0.5f - box.offset.y, 0);
+        // The tile stops the fall before the contact is reported, as the engine's physics does.
+        Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+        body.velocity = new Vector2(body.velocity.x, 0);
         Engine.SendMessage(player, "OnCollisionEnter2D", new Collision2D(tileCollider));
         Engine.SendMessage(tile, "OnCollisionEnter2D", new Collision2D(playerCollider));
         standing = tileCollider;

@@ -25,6 +25,16 @@ public sealed class Game : IDisposable
         UnityEngine.Random.InitState(1);
     }
 
+    /// <summary>Starts the game on saved data that <paramref name="save"/> writes first.</summary>
+    public static Game After(Action save)
+    {
+        string path = Path.GetTempFileName();
+        File.Delete(path);
+        PlayerPrefs.path = path;
+        save();
+        return new Game(path);
+    }
+
     public GameManager Manager => GameManager.Instance;
     public Player Player => Manager.player.GetComponent<Player>();
 
@@ -65,6 +75,8 @@ public sealed class Game : IDisposable
 
     /// <summary>Three falls onto the floor, each after the camera has settled and the floor is back.</summary>
     public string Die() => Run("touch Floor", "wait 2", "touch Floor", "wait 2", "touch Floor", "wait 1");
+
+    public void ChargeSkill() => Run("press", "wait 20.5", "release");
 
     public void ClimbTo(float height)
     {
