@@ -286,7 +286,7 @@ public static class GameScene
     /// <summary>
     /// Level 1 uses grass only (weights 10, 20, 5, the pattern SetDifficulty uses); every entry is
     /// created, and the moving kinds travel further the larger they are and faster terrain by
-    /// terrain.
+    /// terrain. A tile can be generated 1 unit inside a side border, so no tile travels 1 unit.
     /// </summary>
     private static GameSettings CreateSettings()
     {
@@ -304,7 +304,7 @@ public static class GameScene
             {
                 int terrain = Array.FindIndex(terrains, t => entry.Name.StartsWith(t));
                 char size = entry.Name[terrains[terrain].Length];
-                distance.SetValue(value, size == 'L' ? 1.5f : size == 'M' ? 1f : 0.5f);
+                distance.SetValue(value, size == 'L' ? 0.9f : size == 'M' ? 0.6f : 0.3f);
                 entry.FieldType.GetField("speed").SetValue(value, 1f + 0.25f * terrain);
             }
             entry.SetValue(settings, value);
