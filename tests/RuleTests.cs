@@ -55,11 +55,11 @@ public class RuleTests
         GameSettings settings = game.Manager.Advance;
         settings.grassL.weight = settings.grassM.weight = settings.grassS.weight = 0;
         settings.grassL_MovingHorizontally.weight = 1;
-        game.Jump();
+        game.Run("press", "release", "land");
         Transform tile = game.Manager.NextTile.transform;
         float x = tile.position.x;
-        game.Run("wait 0.5");
-        Assert.Equal(x - 0.5f * settings.grassL_MovingHorizontally.speed, tile.position.x, 1);
+        game.Run("wait 0.3");
+        Assert.Equal(x - 0.3f * settings.grassL_MovingHorizontally.speed, tile.position.x, 1);
         Assert.NotEqual(settings.snowL_MovingHorizontally.speed, settings.grassL_MovingHorizontally.speed);
     }
 
