@@ -76,6 +76,14 @@ public sealed class Game : IDisposable
     /// <summary>Three falls onto the floor, each after the camera has settled and the floor is back.</summary>
     public string Die() => Run("touch Floor", "wait 2", "touch Floor", "wait 2", "touch Floor", "wait 1");
 
+    /// <summary>Level 1's grass weights at zero, so that only the weights a test sets pick new tiles.</summary>
+    public GameSettings WithoutGrass()
+    {
+        GameSettings settings = Manager.Advance;
+        settings.grassL.weight = settings.grassM.weight = settings.grassS.weight = 0;
+        return settings;
+    }
+
     public void ChargeSkill() => Run("press", "wait 20.5", "release");
 
     public void ClimbTo(float height)

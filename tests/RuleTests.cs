@@ -34,8 +34,7 @@ public class RuleTests
     {
         using var game = new Game();
         game.Play();
-        GameSettings settings = game.Manager.Advance;
-        settings.grassL.weight = settings.grassM.weight = settings.grassS.weight = 0;
+        GameSettings settings = game.WithoutGrass();
         settings.iceS_MovingHorizontally.weight = 1;
         game.Jump();
         Assert.Equal(47, TileType(game.Manager.NextTile));
@@ -52,8 +51,7 @@ public class RuleTests
     {
         using var game = new Game();
         game.Play();
-        GameSettings settings = game.Manager.Advance;
-        settings.grassL.weight = settings.grassM.weight = settings.grassS.weight = 0;
+        GameSettings settings = game.WithoutGrass();
         settings.grassL_MovingHorizontally.weight = 1;
         game.Run("press", "release", "land");
         Transform tile = game.Manager.NextTile.transform;
@@ -186,8 +184,7 @@ public class RuleTests
     {
         using var game = new Game();
         game.Play();
-        GameSettings settings = game.Manager.Advance;
-        settings.grassL.weight = settings.grassM.weight = settings.grassS.weight = 0;
+        GameSettings settings = game.WithoutGrass();
         settings.snowL.weight = 1;
         game.Jump();
         Rigidbody2D body = game.Manager.player.GetComponent<Rigidbody2D>();
@@ -218,8 +215,7 @@ public class RuleTests
     {
         using var game = new Game();
         game.Play();
-        GameSettings settings = game.Manager.Advance;
-        settings.grassL.weight = settings.grassM.weight = settings.grassS.weight = 0;
+        GameSettings settings = game.WithoutGrass();
         settings.quicksandL.weight = 1;
         game.Jump();
         game.Jump();
