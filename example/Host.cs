@@ -28,7 +28,6 @@ public class Host
         SceneManager.scenes.Add(GameScene.Build);
         SceneManager.LoadScene(0);
         Engine.Step();
-        Engine.Step();
         output.Write(Screen());
     }
 

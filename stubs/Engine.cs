@@ -337,6 +337,8 @@ namespace UnityEngine
             MonoBehaviour[] loaded = behaviours.Where(m => m.go.activeInHierarchy).ToArray();
             foreach (MonoBehaviour m in loaded) if (!m.awoken && m.go.activeInHierarchy) { m.awoken = true; Call(m, "Awake"); }
             foreach (MonoBehaviour m in loaded) if (!m.destroyed && m.isEnabled && !m.onEnabled && m.go.activeInHierarchy) { m.onEnabled = true; Call(m, "OnEnable"); }
+            // Start runs before anything of the new scene is shown.
+            RunStarts();
         }
 
         static void ForEachActive(Action<MonoBehaviour> action)
