@@ -37,7 +37,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         /// <summary>The first active camera tagged MainCamera.</summary>
@@ -194,7 +193,6 @@ namespace UnityEngine
         public static bool HasKey(string key) { Load(); return ints.ContainsKey(key) || strings.ContainsKey(key); }
         public static void SetInt(string key, int value) { Load(); strings.Remove(key); ints[key] = value; Save(); }
         public static void SetString(string key, string value) { Load(); ints.Remove(key); strings[key] = value; Save(); }
-        public static void DeleteAll() { Load(); ints.Clear(); strings.Clear(); Save(); }
     }
 
     /// <summary>Holds what the loaded scene registered; a missing asset loads as null, as in Unity.</summary>

@@ -48,7 +48,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -129,8 +128,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
@@ -174,7 +171,7 @@ namespace UnityEngine
         internal readonly List<(string method, double next, float rate)> invokes = new List<(string, double, float)>();
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.timeAsDouble + time, repeatRate));
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add((methodName, Time.now + time, repeatRate));
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
@@ -210,7 +207,6 @@ namespace UnityEngine
         internal static float frameDelta;
         internal static bool inFixedUpdate;
         public static float time => (float)now;
-        public static double timeAsDouble => now;
         public static float deltaTime => inFixedUpdate ? fixedDeltaTime : frameDelta;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;

@@ -47,9 +47,8 @@ public class iTween : MonoBehaviour
 
     public static void Stop(GameObject target)
     {
-        foreach (iTween tween in target.GetComponentsInChildren<iTween>(true))
+        foreach (iTween tween in target.GetComponents<iTween>())
         {
-            if (tween.gameObject != target) continue;
             tween.enabled = false;
             Destroy(tween);
         }
