@@ -1,7 +1,8 @@
 // Stand-in for the DOTween library: a small working replacement for the parts the game calls
 // (DOFade on Text and SpriteRenderer, DOShakePosition, SetLoops, and the Tween members that
-// DOTween.CY.cs reads). Tweens advance every frame in scaled time, end inactive when complete,
-// and are killed when their target is destroyed.
+// DOTween.CY.cs reads). Tweens advance every frame in scaled time, leave their target as it is in
+// a frame with no scaled time, end inactive when complete, and are killed when their target is
+// destroyed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,6 +40,7 @@ namespace DG.Tweening
         {
             if (!active) return;
             if (target == null) { active = false; return; }
+            if (deltaTime <= 0) return;
             if (!playedOnce) { playedOnce = true; startup(); }
             elapsed += deltaTime;
             while (elapsed >= duration)

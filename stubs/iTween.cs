@@ -1,6 +1,7 @@
 // Stand-in for the iTween library: a small working replacement for the calls the game makes
 // (Hash, MoveBy by "x"/"y"/"z" over "time" with easeType and loopType, ShakePosition, Stop). Each
-// tween is a component on its object, advanced every frame while the object is active.
+// tween is a component on its object, advanced every frame in scaled time while the object is
+// active.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -56,6 +57,7 @@ public class iTween : MonoBehaviour
 
     void Update()
     {
+        if (Time.deltaTime <= 0) return;
         elapsed += Time.deltaTime;
         float p = time > 0 ? Mathf.Clamp01(elapsed / time) : 1;
         Vector3 offset;
