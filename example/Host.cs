@@ -45,7 +45,7 @@ public class Host
             case "wait": Wait(Number(1)); break;
             case "land": Land(); break;
             case "touch": Touch(words[1]); break;
-            case "show": Show(words[1]); return;
+            case "show": Show(words[1], words.Length > 2 ? words[2] : null); return;
             default: output.WriteLine("unknown command: " + words[0]); return;
         }
         output.Write(Screen());
@@ -65,7 +65,7 @@ public class Host
         object[] arguments = childName == null ? null : new object[] { target.GetComponentsInChildren<Transform>(true).First(t => t.name == childName).gameObject };
         try { method.Invoke(target, arguments); }
         catch (TargetInvocationException e) { Engine.ReportException(e.InnerException); }
-        Engine.Step();
+        Step();
     }
 
     public void Press() => Press(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
@@ -74,36 +74,47 @@ public class Host
     {
         Input.mousePosition = new Vector3(x, y);
         Input.SetMouseButton(true);
-        Engine.Step();
+        Step();
     }
 
     public void Drag(float dx, float dy)
     {
         Input.mousePosition += new Vector3(dx, dy);
-        Engine.Step();
+        Step();
     }
 
     public void Release()
     {
         Input.SetMouseButton(false);
-        Engine.Step();
+        Step();
     }
 
     public void Wait(float seconds) => Engine.Run(seconds);
 
+    /// <summary>Runs one frame; a player that took off upward in it leaves its tile, as the engine's physics reports.</summary>
+    void Step()
+    {
+        Engine.Step();
+        GameObject player = GameManager.Instance.player;
+        if (standing && player.GetComponent<Rigidbody2D>().velocity.y > 0) Leave(player);
+    }
+
+    void Leave(GameObject player)
+    {
+        Engine.SendMessage(player, "OnCollisionExit2D", new Collision2D(standing));
+        Engine.SendMessage(standing.gameObject, "OnCollisionExit2D", new Collision2D(player.GetComponent<Collider2D>()));
+        standing = null;
+    }
+
     /// <summary>
-    /// The player leaves the tile it stands on and lands on top of the lowest active tile above the
-    /// one it last landed on.
+    /// The player leaves the tile it stands on, where that was not yet reported, and lands on top
+    /// of the lowest active tile above the one it last landed on.
     /// </summary>
     public void Land()
     {
         GameObject player = GameManager.Instance.player;
         Collider2D playerCollider = player.GetComponent<Collider2D>();
-        if (standing)
-        {
-            Engine.SendMessage(player, "OnCollisionExit2D", new Collision2D(standing));
-            Engine.SendMessage(standing.gameObject, "OnCollisionExit2D", new Collision2D(playerCollider));
-        }
+        if (standing) Leave(player);
         float lastY = GameManager.Instance.LastCollisionCollider.transform.position.y;
         GameObject tile = Engine.Objects.Where(o => o.activeInHierarchy && o.tag == "Tile" && o.transform.position.y > lastY)
             .OrderBy(o => o.transform.position.y).FirstOrDefault();
@@ -140,13 +151,16 @@ public class Host
         Engine.Step();
     }
 
-    /// <summary>Prints the position and the public fields and properties that the type itself declares.</summary>
-    public void Show(string typeName)
+    /// <summary>
+    /// Prints the position and the public fields and properties that the type itself declares, of
+    /// the first active component of the type, on the object of that name where one is given.
+    /// </summary>
+    public void Show(string typeName, string objectName = null)
     {
-        Component target = FindActive(typeName);
+        Component target = FindActive(typeName, objectName);
         if (target == null)
         {
-            output.WriteLine("nothing to show: " + typeName);
+            output.WriteLine("nothing to show: " + typeName + (objectName == null ? "" : " " + objectName));
             return;
         }
         output.WriteLine($"{typeName} {target.name} at {target.transform.position}");
@@ -184,6 +198,6 @@ public class Host
         return text.ToString();
     }
 
-    static Component FindActive(string typeName) => Engine.Objects.Where(o => o.activeInHierarchy)
+    static Component FindActive(string typeName, string objectName = null) => Engine.Objects.Where(o => o.activeInHierarchy && (objectName == null || o.name == objectName))
         .SelectMany(o => o.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName);
 }

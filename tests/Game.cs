@@ -84,7 +84,8 @@ public sealed class Game : IDisposable
         return settings;
     }
 
-    public void ChargeSkill() => Run("press", "wait 20.5", "release");
+    /// <summary>Holds a charge until the skill is ready, then jumps and lands.</summary>
+    public void ChargeSkill() => Run("press", "wait 20.5", "release", "land");
 
     public void ClimbTo(float height)
     {

@@ -80,6 +80,10 @@ public class JobTests
         Assert.Equal(0.833f, charge, 2);
         Assert.Equal(aim.x, velocity.normalized.x, 3);
         Assert.Equal(Consts.UIJump, AudioManager.Instance.uiAudio.clip.name);
+        Assert.False(game.Player.IsOnTile);
+        game.Run("press", "wait 0.5", "release");
+        Assert.Equal(velocity.y, game.Manager.player.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.False(game.Player.jumpDir.activeSelf);
     }
 
     [Fact]
@@ -148,7 +152,7 @@ public class JobTests
     {
         using var game = new Game();
         game.Play();
-        game.Run("press", "wait 20.5", "release");
+        game.ChargeSkill();
         string screen = game.Run("wait 0.1");
         Assert.Contains("imgSkill: [Skill_NJump]", screen);
         screen = game.Run("click UI_InGame.OnBtnSkill");
@@ -303,8 +307,10 @@ public class JobTests
         Assert.Contains("imgIconPause: [Luke_head]", screen);
         Assert.Equal(0, Time.timeScale);
         float time = Time.time;
+        Vector3 lava = Engine.Objects.First(o => o.tag == "Lava").transform.position;
         game.Run("wait 1");
         Assert.Equal(time, Time.time);
+        Assert.Equal(lava.x, Engine.Objects.First(o => o.tag == "Lava").transform.position.x);
         screen = game.Run("click UI_Pause.OnBtnReturn");
         Assert.StartsWith("panels: InGame\n", screen.Replace("\r", ""));
         Assert.Contains("txtCoin: 3", screen);
@@ -408,9 +414,10 @@ public class JobTests
         var frames = Enumerable.Range(0, 30).Select(_ => { game.Host.Wait(1 / 60f); return game.Manager.player.GetComponent<SpriteRenderer>().sprite.name; }).ToList();
         Assert.Contains("Luke_idle0", frames);
         Assert.Contains("Luke_idle1", frames);
-        Engine.SendMessage(game.Manager.player, "OnCollisionExit2D", new Collision2D(game.Manager.CurrentTile.GetComponent<Collider2D>()));
-        game.Run("wait 0.3");
-        Assert.Equal("Luke_jump", game.Manager.player.GetComponent<SpriteRenderer>().sprite.name);
+        game.Run("press", "release", "wait 0.3");
+        int shown = game.Output.GetStringBuilder().Length;
+        game.Host.Execute("show SpriteRenderer Player");
+        Assert.Contains("sprite = Luke_jump", game.Output.ToString().Substring(shown));
     }
 
     [Fact]
