@@ -279,9 +279,12 @@ public class Tile : MonoBehaviour
         // Fades alpha up to 1; the pooled object arrives at alpha 0 after a recycle fade, so
         // without this tween it would stay invisible.
         Sp.DOFade(1, tileDoFadeTime);
-        // Each activation adds one more BoxCollider2D while GetComponent only ever returns the
-        // first one, so any earlier colliders keep their previous enabled state.
-        gameObject.AddComponent<BoxCollider2D>();
+        // A collider is added only when the tile has none, as a pooled tile's is destroyed when it
+        // is recycled; a second one would stay enabled, since GetComponent returns only the first.
+        if (!GetComponent<BoxCollider2D>())
+        {
+            gameObject.AddComponent<BoxCollider2D>();
+        }
         // Starts disabled so the player cannot collide with the tile until FixedUpdate has checked
         // that the player is above it.
         gameObject.GetComponent<BoxCollider2D>().enabled = false;
