@@ -15,7 +15,7 @@ public class Adjust : MonoBehaviour
         //物体宽度
         float gameObjWidth = GetComponent<SpriteRenderer>().bounds.size.x;
         //摄像机屏幕宽度
-        float cameraWidth = Camera.main.orthographicSize * 2.0f * 2 / Screen.height * Screen.width;
+        float cameraWidth = Camera.main.orthographicSize * 2.0f / Screen.height * Screen.width;
 
         Vector3 scale = transform.localScale;
         scale.x = cameraWidth / gameObjWidth;
