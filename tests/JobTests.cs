@@ -84,6 +84,8 @@ public class JobTests
         game.Run("press", "wait 0.5", "release");
         Assert.Equal(velocity.y, game.Manager.player.GetComponent<Rigidbody2D>().velocity.y);
         Assert.False(game.Player.jumpDir.activeSelf);
+        // A rising player passes up through every tile, the start tile included.
+        Assert.DoesNotContain(Engine.Objects.Where(o => o.tag == "Tile").SelectMany(o => o.GetComponents<BoxCollider2D>()), c => c.enabled);
     }
 
     [Fact]
@@ -363,6 +365,13 @@ public class JobTests
         Assert.Contains("score1: 30", screen);
         Assert.DoesNotContain("imgIcon2", screen);
         Assert.Contains("score2: \n", screen.Replace("\r", ""));
+        // A row hidden on first show gets its icon once a run saves a score there.
+        game.Run("click UI_Scores.OnBtnBack");
+        game.Play();
+        game.Jump();
+        game.Die();
+        game.Manager.SaveData();
+        Assert.True(game.Manager.ui_Scores.imgIcons[1].gameObject.activeSelf);
     }
 
     [Fact]
@@ -407,7 +416,7 @@ public class JobTests
         Assert.NotEqual(lavaX, lava.position.x);
         Assert.True(Math.Abs(lava.position.x - lavaX) <= 0.1f);
         Assert.True(picture.position.y > pictureY + 10);
-        Assert.Equal(Camera.main.orthographicSize * 4 * Screen.width / Screen.height / 12, game.Manager.background.transform.localScale.x, 3);
+        Assert.Equal(Camera.main.orthographicSize * 2 * Screen.width / Screen.height / 12, game.Manager.background.transform.localScale.x, 3);
         game.Run("wait 3.9");
         Assert.All(Game.Find<BurstController>().particleSystems, p => Assert.Equal(2, p.particleCount));
         game.Play();
