@@ -78,6 +78,11 @@ public class GameManager : MonoSingleton<GameManager>
     float playerGravityScale;
     //获得金币的生成倍率
     int generationRatio_coin = 1;
+    // Double-coins effects still running; the ratio goes back to 1 when the last one ends.
+    int doubleCoinsCount;
+    // Luck boosts still running, and the item chance from before the first of them.
+    int lukUpCount;
+    float itemProbabilityBeforeLukUp;
     //技能使用时玩家是否正在连跳
     bool isNjumping;
 
@@ -1537,7 +1542,7 @@ public class GameManager : MonoSingleton<GameManager>
             item.GetComponent<UI_Item>().Num = 1;
         }
         //拥有道具,增加道具数量
-        else if (items.Count < 5)
+        else
         {
             bool isInItems = false;
             for (int i = 0; i < items.Count; i++)
@@ -1549,7 +1554,7 @@ public class GameManager : MonoSingleton<GameManager>
                     break;
                 }
             }
-            if (!isInItems)
+            if (!isInItems && items.Count < 5)
             {
                 GameObject item = (GameObject)Instantiate(Resources.Load("ResPrefabs/Item"), transform.position, transform.rotation);
                 item.transform.SetParent(ui_InGame.transform.Find("Items"));
@@ -1641,11 +1646,20 @@ public class GameManager : MonoSingleton<GameManager>
     //幸运提升技能
     IEnumerator IELukUp(float time)
     {
-        // The previous chance is kept and restored after 20 seconds.
-        float tempItemProbability = Advance.itemProbability;
+        // The chance from before the first of overlapping boosts is restored when the last one
+        // ends, 20 seconds after it started.
+        if (lukUpCount == 0)
+        {
+            itemProbabilityBeforeLukUp = Advance.itemProbability;
+        }
+        lukUpCount++;
         Advance.itemProbability = 0.33f;
         yield return new WaitForSeconds(20);
-        Advance.itemProbability = tempItemProbability;
+        lukUpCount--;
+        if (lukUpCount == 0)
+        {
+            Advance.itemProbability = itemProbabilityBeforeLukUp;
+        }
         ui_Tips.StartCoroutine(ui_Tips.CloseSkill());
     }
     public void LukUp(float time)
@@ -1701,10 +1715,15 @@ public class GameManager : MonoSingleton<GameManager>
     IEnumerator IEDoubleCoins()
     {
         // GenerateCoin reads this value on each platform, so double coins last 20 seconds of
-        // platform generation.
+        // platform generation, counted from the last time they were activated.
+        doubleCoinsCount++;
         generationRatio_coin = 2;
         yield return new WaitForSeconds(20);
-        generationRatio_coin = 1;
+        doubleCoinsCount--;
+        if (doubleCoinsCount == 0)
+        {
+            generationRatio_coin = 1;
+        }
         ui_Tips.StartCoroutine(ui_Tips.CloseSkill());
     }
     public void DoubleCoins()
