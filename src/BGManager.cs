@@ -61,10 +61,10 @@ public class BGManager : MonoSingleton<BGManager>
         float cloud_randNum = Random.Range(0f, cloudNum);
         float randomSpeed = Random.Range(0.05f, 2f);
                 
-        if (cloudProbability < this.cloudProbability)
+        // No cloud is launched while all pooled clouds are out; each comes back through
+        // AddInActiveObjectToPool.
+        if (cloudProbability < this.cloudProbability && cloudPool.Count > 0)
         {
-            // Dequeue throws when all pooled clouds are out, so each cloud must be handed back
-            // through AddInActiveObjectToPool.
             GameObject go = GetInactiveObject(BGType.Cloud);
             //1.随机Cloud属性
             SetCloudName(go, (int)Mathf.Floor(cloud_randNum));

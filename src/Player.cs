@@ -471,6 +471,8 @@ public class Player : MonoBehaviour
             // Leaving a tile mid-charge cancels the charge without jumping.
             if (this.isPressing)
             {
+                this.particle.SetActive(false);
+                this.jumpDir.SetActive(false);
                 this.isPressing = false;
             }
 
