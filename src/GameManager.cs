@@ -40,6 +40,9 @@ public class GameManager : MonoSingleton<GameManager>
 
     //游戏积分
     int coin;
+    // Coins of this run already added to the saved total, so a game over after a revive adds
+    // only the coins collected since.
+    int savedCoin;
     int score;
     //玩家当前高度
     float height;
@@ -1843,14 +1846,15 @@ public class GameManager : MonoSingleton<GameManager>
 
     public void EndGame()
     {
-        // This guard makes sure the coins are added to the saved total only once per game.
+        // This guard and savedCoin make sure each coin is added to the saved total only once.
         if (gameState != GameState.GAMEOVER)
         {
             gameState = GameState.GAMEOVER;
             iTween.ShakePosition(Camera.main.gameObject, new Vector3(0.7f, 0.7f, 0), 0.5f);
             ui_InGame.ShowFlash();
-            // The coins from this run are added to the stored total. A missing key counts as 0.
-            PlayerPrefs.SetInt("Coin", coin + PlayerPrefs.GetInt("Coin", 0));
+            // The run's coins not yet added go to the stored total. A missing key counts as 0.
+            PlayerPrefs.SetInt("Coin", coin - savedCoin + PlayerPrefs.GetInt("Coin", 0));
+            savedCoin = coin;
             StartCoroutine(OpenGameOver());
             MonoSingleton<AudioManager>.Instance.isGameOver = true;
         }

@@ -260,13 +260,14 @@ public class JobTests
         using var game = new Game();
         game.Play();
         Game.Save("Coin", 120);
+        game.Manager.Coin = 5;
         game.Die();
         string screen = game.Run("click UI_GameOver.OnBtnRevive");
         Assert.StartsWith("panels: GameOver Revive", screen);
         Assert.Contains("txtReviveCosts: 50 金币", screen);
         screen = game.Run("click UI_Revive.OnBtnConfirm");
         Assert.StartsWith("panels: InGame", screen);
-        Assert.Equal(70, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(75, PlayerPrefs.GetInt("Coin"));
         Assert.Equal(3, game.Manager.Hp);
         Assert.Equal(GameState.RUNNING, game.Manager.gameState);
         game.Run("wait 2");
@@ -274,7 +275,8 @@ public class JobTests
         game.Run("click UI_GameOver.OnBtnRevive");
         screen = game.Run("click UI_Revive.OnBtnConfirm", "wait 0.1");
         Assert.Contains("txtReviveTips: " + Consts.TIPSReviveCannotBuy, screen);
-        Assert.Equal(70, PlayerPrefs.GetInt("Coin"));
+        // The run's coins were added at the first game over and are not added again.
+        Assert.Equal(75, PlayerPrefs.GetInt("Coin"));
         Assert.DoesNotContain("txtReviveTips", game.Run("wait 4"));
         Assert.StartsWith("panels: GameOver\n", game.Run("click UI_Revive.OnBtnCancel").Replace("\r", ""));
     }
