@@ -142,7 +142,7 @@ public class Player : MonoBehaviour
                         // the vertical part stays fixed at 1.5, so every aim points upward. For
                         // example, dragging 3 units right gives (0.3, 1.5), which normalizes to
                         // about (0.196, 0.981).
-                        this.jumpingDirection = new Vector2((this.pressingPos.x - this.startPressingPos.x) * 0.1f * InBlackHole, 1.5f).normalized;
+                        this.jumpingDirection = new Vector2((this.pressingPos.x - this.startPressingPos.x) * Consts.JumpingFactor_2 * InBlackHole, Consts.JumpingFactor_2_Y).normalized;
                     }
                 }
 
@@ -152,9 +152,9 @@ public class Player : MonoBehaviour
                 {
                     // Charge time is capped at 1.5 s. Holding any longer adds no force.
                     float time = Time.time - this.stateTime;
-                    if (time > 1.5f)
+                    if (time > Consts.MaxJumpingPressTime)
                     {
-                        time = 1.5f;
+                        time = Consts.MaxJumpingPressTime;
                     }
                     this.Jump(time);
                     this.particle.SetActive(false);
@@ -195,26 +195,26 @@ public class Player : MonoBehaviour
                         this.jumpDir.GetComponent<SpriteRenderer>().color = this.jumpDirHintColor;
                     }
                     this.pressingTime = Time.time - this.stateTime;
-                    if (this.pressingTime >= 1.5f)
+                    if (this.pressingTime >= Consts.MaxJumpingPressTime)
                     {
-                        this.pressingTime = 1.5f;
+                        this.pressingTime = Consts.MaxJumpingPressTime;
                     }
                     // Spring is the charge as a 0–1 fraction of the 1.5 s cap.
-                    MonoSingleton<GameManager>.Instance.Spring = this.pressingTime / 1.5f;
+                    MonoSingleton<GameManager>.Instance.Spring = this.pressingTime / Consts.MaxJumpingPressTime;
 
                     // The skill only charges while a jump is being held, up to 20 s. Reaching the
                     // cap reveals the skill button, and Skill is published as a 0–1 fraction.
-                    if (this.SkillingTime < 20)
+                    if (this.SkillingTime < Consts.MaxSkillingPressTime)
                     {
                         this.SkillingTime += Time.deltaTime;
                     }
-                    else if (this.SkillingTime >= 20)
+                    else if (this.SkillingTime >= Consts.MaxSkillingPressTime)
                     {
-                        this.SkillingTime = 20;
+                        this.SkillingTime = Consts.MaxSkillingPressTime;
                         MonoSingleton<GameManager>.Instance.ui_InGame.skillBtn.SetActive(true);
                     }
 
-                    MonoSingleton<GameManager>.Instance.Skill = this.SkillingTime / 20;
+                    MonoSingleton<GameManager>.Instance.Skill = this.SkillingTime / Consts.MaxSkillingPressTime;
                 }
                 else
                 {
@@ -328,46 +328,46 @@ public class Player : MonoBehaviour
             // direction. A vx of exactly 0 stays still.
             if((collision.collider.GetComponent<Tile>().tileType>=30 && collision.collider.GetComponent<Tile>().tileType <= 32) || (collision.collider.GetComponent<Tile>().tileType >= 36 && collision.collider.GetComponent<Tile>().tileType <= 41))
             {
-                if(Mathf.Abs(2 * rb.velocity.x) > 5)
+                if(Mathf.Abs(Consts.JumpingFactor_4_Snow * rb.velocity.x) > Consts.MaxLandingVelocityX_Snow)
                 {
-                    rb.velocity = new Vector2(rb.velocity.normalized.x * 5, 0);
+                    rb.velocity = new Vector2(rb.velocity.normalized.x * Consts.MaxLandingVelocityX_Snow, 0);
                 }
-                else if(Mathf.Abs(2 * rb.velocity.x) < 1.5)
+                else if(Mathf.Abs(Consts.JumpingFactor_4_Snow * rb.velocity.x) < Consts.MinLandingVelocityX_Snow)
                 {
-                    if (Mathf.Abs(2 * rb.velocity.x) != 0)
+                    if (Mathf.Abs(Consts.JumpingFactor_4_Snow * rb.velocity.x) != 0)
                     {
-                        rb.velocity = new Vector2(rb.velocity.normalized.x * 1.5f, 0);
+                        rb.velocity = new Vector2(rb.velocity.normalized.x * Consts.MinLandingVelocityX_Snow, 0);
                     }
-                    else if (Mathf.Abs(2 * rb.velocity.x) == 0)
+                    else if (Mathf.Abs(Consts.JumpingFactor_4_Snow * rb.velocity.x) == 0)
                     {
                         rb.velocity = new Vector2(0, 0);
                     }
                 }
                 else
                 {
-                    rb.velocity = new Vector2(2 * rb.velocity.x, 0);
+                    rb.velocity = new Vector2(Consts.JumpingFactor_4_Snow * rb.velocity.x, 0);
                 }
             }
             else if ((collision.collider.GetComponent<Tile>().tileType >= 33 && collision.collider.GetComponent<Tile>().tileType <= 35) || (collision.collider.GetComponent<Tile>().tileType >= 42 && collision.collider.GetComponent<Tile>().tileType <= 47))
             {
-                if (Mathf.Abs(3 * rb.velocity.x) > 7)
+                if (Mathf.Abs(Consts.JumpingFactor_4_Ice * rb.velocity.x) > Consts.MaxLandingVelocityX_Ice)
                 {
-                    rb.velocity = new Vector2(rb.velocity.normalized.x * 7, 0);
+                    rb.velocity = new Vector2(rb.velocity.normalized.x * Consts.MaxLandingVelocityX_Ice, 0);
                 }
-                else if (Mathf.Abs(3 * rb.velocity.x) < 2.5)
+                else if (Mathf.Abs(Consts.JumpingFactor_4_Ice * rb.velocity.x) < Consts.MinLandingVelocityX_Ice)
                 {
-                    if (Mathf.Abs(3 * rb.velocity.x) != 0)
+                    if (Mathf.Abs(Consts.JumpingFactor_4_Ice * rb.velocity.x) != 0)
                     {
-                        rb.velocity = new Vector2(rb.velocity.normalized.x * 2.5f, 0);
+                        rb.velocity = new Vector2(rb.velocity.normalized.x * Consts.MinLandingVelocityX_Ice, 0);
                     }
-                    else if (Mathf.Abs(3 * rb.velocity.x) == 0)
+                    else if (Mathf.Abs(Consts.JumpingFactor_4_Ice * rb.velocity.x) == 0)
                     {
                         rb.velocity = new Vector2(0, 0);
                     }
                 }
                 else
                 {
-                    rb.velocity = new Vector2(3 * rb.velocity.x, 0);
+                    rb.velocity = new Vector2(Consts.JumpingFactor_4_Ice * rb.velocity.x, 0);
                 }
             }
             else
@@ -488,7 +488,7 @@ public class Player : MonoBehaviour
         }
         // The impulse is the aim direction × press seconds × 15 × factor3. A full 1.5 s charge
         // gives 22.5 on factor3 = 1, 11.25 on 0.5 and 33.75 on 1.5.
-        this.rb.AddForce(jumpingDirection * pressTime * 15 * factor3, ForceMode2D.Impulse);
+        this.rb.AddForce(jumpingDirection * pressTime * Consts.JumpingFactor_1 * factor3, ForceMode2D.Impulse);
         MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Weapon_-Slinky_Laser_8");
 
         if (isFirstTile)
@@ -506,16 +506,16 @@ public class Player : MonoBehaviour
         switch (collision.transform.name)
         {
             case "0":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "1":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "2":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "3":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 // Each terrain's tip is shown only once, guarded by its own flag on GameManager.
                 if (!MonoSingleton<GameManager>.Instance.tipsSandTile)
                 {
@@ -524,7 +524,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "4":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsSandTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 沙地上的弹跳能力减半！");
@@ -532,7 +532,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "5":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsSandTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 沙地上的弹跳能力减半！");
@@ -540,7 +540,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "6":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 if (!MonoSingleton<GameManager>.Instance.tipsRockTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 石地上的弹跳能力提升为两倍！");
@@ -548,7 +548,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "7":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 if (!MonoSingleton<GameManager>.Instance.tipsRockTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 石地上的弹跳能力提升为两倍！");
@@ -556,7 +556,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "8":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 if (!MonoSingleton<GameManager>.Instance.tipsRockTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 石地上的弹跳能力提升为两倍！");
@@ -564,61 +564,61 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "9":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "10":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "11":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "12":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "13":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 break;
             case "14":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 break;
             case "15":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 break;
             case "16":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 break;
             case "17":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 break;
             case "18":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 break;
             case "19":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 break;
             case "20":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 break;
             case "21":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "22":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Grass;
                 break;
             case "23":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 break;
             case "24":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 break;
             case "25":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 break;
             case "26":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Rock;
                 break;
             case "27":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsQuicksandTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 流沙踩踏一次便会消失，请抓紧时间！");
@@ -626,7 +626,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "28":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsQuicksandTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 流沙踩踏一次便会消失，请抓紧时间！");
@@ -634,7 +634,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "29":
-                factor3 = 0.5f;
+                factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsQuicksandTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 流沙踩踏一次便会消失，请抓紧时间！");
@@ -642,7 +642,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "30":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 if (!MonoSingleton<GameManager>.Instance.tipsSnowTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 雪地路滑，请注意安全！");
@@ -650,7 +650,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "31":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 if (!MonoSingleton<GameManager>.Instance.tipsSnowTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 雪地路滑，请注意安全！");
@@ -658,7 +658,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "32":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 if (!MonoSingleton<GameManager>.Instance.tipsSnowTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 雪地路滑，请注意安全！");
@@ -666,7 +666,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "33":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 if (!MonoSingleton<GameManager>.Instance.tipsIceTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 冰地路滑，请小心慢行！弹跳能力提升为两倍！");
@@ -674,7 +674,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "34":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 if (!MonoSingleton<GameManager>.Instance.tipsIceTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 冰地路滑，请小心慢行！弹跳能力提升为两倍！");
@@ -682,7 +682,7 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "35":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 if (!MonoSingleton<GameManager>.Instance.tipsIceTile)
                 {
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 冰地路滑，请小心慢行！弹跳能力提升为两倍！");
@@ -690,40 +690,40 @@ public class Player : MonoBehaviour
                 }
                 break;
             case "36":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 break;
             case "37":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 break;
             case "38":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 break;
             case "39":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 break;
             case "40":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 break;
             case "41":
-                factor3 = 1;
+                factor3 = Consts.JumpingFactor_3_Snow;
                 break;
             case "42":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 break;
             case "43":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 break;
             case "44":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 break;
             case "45":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 break;
             case "46":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 break;
             case "47":
-                factor3 = 1.5f;
+                factor3 = Consts.JumpingFactor_3_Ice;
                 break;
             default:
                 break;
@@ -769,7 +769,7 @@ public class Player : MonoBehaviour
         this.IsDead = false;
         MonoSingleton<AudioManager>.Instance.bgAudio.pitch = 1;
 
-        MonoSingleton<UIManager>.Instance.OpenPanel(1, true);
+        MonoSingleton<UIManager>.Instance.OpenPanel((int)PanelType.InGame, true);
         MonoSingleton<GameManager>.Instance.ui_InGame.UpdateScore(MonoSingleton<GameManager>.Instance.Score);
         MonoSingleton<GameManager>.Instance.ui_Pause.UpdateScore(MonoSingleton<GameManager>.Instance.Score);
 
