@@ -39,7 +39,7 @@ public class BlackHole : MonoBehaviour
     IEnumerator IEDisappear()
     {
         MonoSingleton<UI_ScreenGradient>.Instance.StartScreenGradient();
-        yield return new WaitForSeconds(0.8f);
+        yield return new WaitForSeconds(Consts.ScreenDoFadeTime);
 
         //禁用自己对象
         MonoSingleton<GameManager>.Instance.AddInActiveObjectToPool(gameObject, ObjectType.BlackHole);
@@ -57,7 +57,7 @@ public class BlackHole : MonoBehaviour
         //改金币的出现几率
         if (MonoSingleton<GameManager>.Instance.player.GetComponent<Player>().InBlackHole == 1)
         {
-            MonoSingleton<GameManager>.Instance.Advance.coinProbability = 0.25f;
+            MonoSingleton<GameManager>.Instance.Advance.coinProbability = Consts.CoinProbability_Default;
 
             //进入正世界
             SpriteRenderer sprite = MonoSingleton<GameManager>.Instance.background.GetComponent<SpriteRenderer>();
@@ -69,7 +69,7 @@ public class BlackHole : MonoBehaviour
         }
         else if (MonoSingleton<GameManager>.Instance.player.GetComponent<Player>().InBlackHole == -1)
         {
-            MonoSingleton<GameManager>.Instance.Advance.coinProbability = 0.75f;
+            MonoSingleton<GameManager>.Instance.Advance.coinProbability = Consts.CoinProbability_BlackHole;
 
             //进入负世界
             SpriteRenderer sprite = MonoSingleton<GameManager>.Instance.background.GetComponent<SpriteRenderer>();
@@ -86,7 +86,7 @@ public class BlackHole : MonoBehaviour
                 MonoSingleton<GameManager>.Instance.tipsBlackHole = true;
             }
         }
-        yield return new WaitForSeconds(0.8f);
+        yield return new WaitForSeconds(Consts.ScreenDoFadeTime);
     }
 
     

@@ -15,7 +15,7 @@ public class Coin : MonoBehaviour
             MonoSingleton<GameManager>.Instance.AddInActiveObjectToPool(gameObject, ObjectType.Coin);
 
             MonoSingleton<GameManager>.Instance.Coin++;
-            MonoSingleton<GameManager>.Instance.Score += 10;
+            MonoSingleton<GameManager>.Instance.Score += Consts.Score_Coin;
 
             MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Coin_Pickup_7");
         }

@@ -376,7 +376,7 @@ public class GameManager : MonoSingleton<GameManager>
 
         // -10 is the marker GenerateTile uses for "no platform generated yet". The first platform
         // is therefore placed just above -10 instead of at a random step.
-        currentY = -10;
+        currentY = Consts.InitialTileHeight;
         CurrentTile = tile;
         LastCollisionCollider = CurrentTile.GetComponent<Collider2D>();
         PlayerGravityScale = player.GetComponent<Rigidbody2D>().gravityScale;
@@ -510,7 +510,7 @@ public class GameManager : MonoSingleton<GameManager>
     private void GenerateTilePool() {
         // Five platforms in the pool. GenerateTile dequeues one per call, so this many platforms
         // can be active before some are returned.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < Consts.InitialSize_Tile; i++)
         {
             GameObject temp = Instantiate(tilePrefab, transform);
             temp.SetActive(false);
@@ -521,7 +521,7 @@ public class GameManager : MonoSingleton<GameManager>
     //生成道具对象池
     private void GenerateItemPool()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < Consts.InitialSize_Item; i++)
         {
             // Items and coins are parented under the parent transform, while platforms, enemies
             // and black holes go under this object.
@@ -534,7 +534,7 @@ public class GameManager : MonoSingleton<GameManager>
     //生成金币对象池
     private void GenerateCoinPool()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < Consts.InitialSize_Coin; i++)
         {
             GameObject temp = Instantiate(coinPrefab,parent);
             temp.SetActive(false);
@@ -545,7 +545,7 @@ public class GameManager : MonoSingleton<GameManager>
     //生成敌人对象池
     private void GenerateEnemyPool()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < Consts.InitialSize_Enemy; i++)
         {
             GameObject temp = Instantiate(enemyPrefab, transform);
             temp.SetActive(false);
@@ -556,7 +556,7 @@ public class GameManager : MonoSingleton<GameManager>
     //生成黑洞对象池
     private void GenerateBlackHolePool()
     {
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < Consts.InitialSize_BlackHole; i++)
         {
             GameObject temp = Instantiate(blackHolePrefab, transform);
             temp.SetActive(false);
@@ -585,7 +585,7 @@ public class GameManager : MonoSingleton<GameManager>
         int randomNumber = SetTileByRandomNumber(randomX);
 
         //设置每块地块的信息
-        if (currentY != -10)
+        if (currentY != Consts.InitialTileHeight)
         {
             //随机生成ｙ轴增加量
             float randY = Random.Range(Advance.grassL.minHeight, Advance.grassL.maxHeight);
@@ -1128,22 +1128,22 @@ public class GameManager : MonoSingleton<GameManager>
             //生成地块
             GenerateTile();
             // Coins and black holes start at height 10, items at 100 and enemies at 1000.
-            if (Height >= 10)
+            if (Height >= Consts.InitialCoinHeight)
             {
                 //生成金币
                 GenerateCoin();
             }
-            if (Height >= 100)
+            if (Height >= Consts.InitialItemHeight)
             {
                 //生成技能
                 GenerateItem();
             }
-            if (Height >= 1000)
+            if (Height >= Consts.InitialEnemyHeight)
             {
                 //生成敌人
                 GenerateEnemy();
             }
-            if (Height >= 10)
+            if (Height >= Consts.InitialBlackHoleHeight)
             {
                 //生成黑洞
                 GenerateBlackHole();
@@ -1159,7 +1159,7 @@ public class GameManager : MonoSingleton<GameManager>
     {
         // For example, with tempH 0 and height 130, the difference is 1.3 hundreds, so the level
         // rises by one. Only one level is gained per call even if several hundreds were climbed.
-        if (((height - tempH) / 100) >= 1 && Level < 13)
+        if (((height - tempH) / 100) >= 1 && Level < Consts.MaxLevel)
         {
             Level += 1;
             // Dividing by 100 and multiplying by 100 in float gives back the height itself. The
@@ -1656,8 +1656,8 @@ public class GameManager : MonoSingleton<GameManager>
             itemProbabilityBeforeLukUp = Advance.itemProbability;
         }
         lukUpCount++;
-        Advance.itemProbability = 0.33f;
-        yield return new WaitForSeconds(20);
+        Advance.itemProbability = Consts.ItemProbability_Skill;
+        yield return new WaitForSeconds(Consts.SkillTime_LukUp);
         lukUpCount--;
         if (lukUpCount == 0)
         {
@@ -1677,7 +1677,7 @@ public class GameManager : MonoSingleton<GameManager>
         MonoSingleton<UI_ScreenGradient>.Instance.StartScreenGradient();
         // Waits for the screen to fade before switching worlds, so the change happens while the
         // screen is covered.
-        yield return new WaitForSeconds(0.8f);
+        yield return new WaitForSeconds(Consts.ScreenDoFadeTime);
         InBlackHole = true;
         // The player's InBlackHole value is flipped by sign. It has to start at 1 or -1 for the
         // branches below to run.
@@ -1687,14 +1687,14 @@ public class GameManager : MonoSingleton<GameManager>
         // background and music.
         if (player.GetComponent<Player>().InBlackHole == 1)
         {
-            Advance.coinProbability = 0.25f;
+            Advance.coinProbability = Consts.CoinProbability_Default;
             SpriteRenderer spriteRenderer = background.GetComponent<SpriteRenderer>();
             spriteRenderer.sprite = BGs[0];
             MonoSingleton<AudioManager>.Instance.PlayBGMusic("神前暁 - フンフンフン♪だよ、らき☆すた", true);
         }
         else if (player.GetComponent<Player>().InBlackHole == -1)
         {
-            Advance.coinProbability = 0.75f;
+            Advance.coinProbability = Consts.CoinProbability_BlackHole;
             SpriteRenderer spriteRenderer = background.GetComponent<SpriteRenderer>();
             spriteRenderer.sprite = BGs[1];
             MonoSingleton<AudioManager>.Instance.PlayBGMusic("BlackHole - 神前暁 - フンフンフン♪だよ、らき☆すた", true);
@@ -1704,7 +1704,7 @@ public class GameManager : MonoSingleton<GameManager>
                 tipsBlackHole = true;
             }
         }
-        yield return new WaitForSeconds(0.8f);
+        yield return new WaitForSeconds(Consts.ScreenDoFadeTime);
         yield return new WaitForSeconds(3f);
         ui_Tips.StartCoroutine(ui_Tips.CloseSkill());
     }
@@ -1721,7 +1721,7 @@ public class GameManager : MonoSingleton<GameManager>
         // platform generation, counted from the last time they were activated.
         doubleCoinsCount++;
         generationRatio_coin = 2;
-        yield return new WaitForSeconds(20);
+        yield return new WaitForSeconds(Consts.SkillTime_DoubleCoins);
         doubleCoinsCount--;
         if (doubleCoinsCount == 0)
         {

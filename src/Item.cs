@@ -73,7 +73,7 @@ public class Item : MonoBehaviour
                     // The heart is used on the spot, so unlike the potions it adds 2 points and
                     // plays no sound.
                     GameManager.Instance.Heal(1);
-                    GameManager.Instance.Score += 2;
+                    GameManager.Instance.Score += Consts.Score_Item_HP;
                     // Returning to the pool deactivates the object, so a second contact in the
                     // same frame cannot collect it twice.
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
@@ -87,7 +87,7 @@ public class Item : MonoBehaviour
                         GameManager.Instance.ui_Tips.SetItemText("捡到治疗药水: 服用可以恢复满血状态。");
                         GameManager.Instance.tipsHealDrug = true;
                     }
-                    GameManager.Instance.Score += 5;
+                    GameManager.Instance.Score += Consts.Score_Item;
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
                     AudioManager.Instance.PlayUIAudio("Retro_Game_Health_Pickup_1");
                     break;
@@ -98,7 +98,7 @@ public class Item : MonoBehaviour
                         GameManager.Instance.ui_Tips.SetItemText("捡到三连跳药水: 服用可以进行三连跳。");
                         GameManager.Instance.tipsNJump_3 = true;
                     }
-                    GameManager.Instance.Score += 5;
+                    GameManager.Instance.Score += Consts.Score_Item;
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
                     AudioManager.Instance.PlayUIAudio("Retro_Game_Small_Pickup_2");
                     break;
@@ -109,7 +109,7 @@ public class Item : MonoBehaviour
                         GameManager.Instance.ui_Tips.SetItemText("捡到五连跳药水: 服用可以进行五连跳。");
                         GameManager.Instance.tipsNJump_5 = true;
                     }
-                    GameManager.Instance.Score += 5;
+                    GameManager.Instance.Score += Consts.Score_Item;
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
                     AudioManager.Instance.PlayUIAudio("Retro_Game_Small_Pickup_2");
                     break;
@@ -120,7 +120,7 @@ public class Item : MonoBehaviour
                         GameManager.Instance.ui_Tips.SetItemText("捡到十连跳药水: 服用可以进行十连跳。");
                         GameManager.Instance.tipsNJump_10 = true;
                     }
-                    GameManager.Instance.Score += 5;
+                    GameManager.Instance.Score += Consts.Score_Item;
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
                     AudioManager.Instance.PlayUIAudio("Retro_Game_Small_Pickup_2");
                     break;

@@ -14,7 +14,7 @@ public class LavaMove : MonoBehaviour
         if (MonoSingleton<GameManager>.Instance.gameState == GameState.RUNNING)
         {
             // && binds before ||, so this reads (Level >= 13 and Height < 1500) or Height >= 2000.
-            if (MonoSingleton<GameManager>.Instance.Level >= 13 && MonoSingleton<GameManager>.Instance.Height < 1500 || MonoSingleton<GameManager>.Instance.Height >= 2000)
+            if (MonoSingleton<GameManager>.Instance.Level >= Consts.MaxLevel && MonoSingleton<GameManager>.Instance.Height < 1500 || MonoSingleton<GameManager>.Instance.Height >= 2000)
             {
                 if (transform.position.y < Camera.main.transform.position.y)
                 {

@@ -192,7 +192,7 @@ public class UI_InGame : MonoBehaviour
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText("技能效果: 十连跳！");
                     break;
                 case 1:
-                    MonoSingleton<GameManager>.Instance.LukUp(20);
+                    MonoSingleton<GameManager>.Instance.LukUp(Consts.SkillTime_LukUp);
                     MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText("技能效果: 物品掉率提升中↑");
                     break;
                 case 2:
@@ -207,7 +207,7 @@ public class UI_InGame : MonoBehaviour
                     break;
             }
             // Spends 20 from the player's SkillingTime counter and clears the skill charge.
-            player.GetComponent<Player>().SkillingTime -= 20;
+            player.GetComponent<Player>().SkillingTime -= Consts.MaxSkillingPressTime;
             MonoSingleton<GameManager>.Instance.Skill = 0;
         }
     }

@@ -35,13 +35,13 @@ public class UI_Main : MonoBehaviour
     {
         // Waits 0.8 s so the screen fade covers the switch to the game panel before play starts.
         MonoSingleton<UI_ScreenGradient>.Instance.StartScreenGradient();
-        yield return new WaitForSeconds(0.8f);
+        yield return new WaitForSeconds(Consts.ScreenDoFadeTime);
         MonoSingleton<UIManager>.Instance.OpenPanel((int)PanelType.InGame, true);
         // The panel opens first, so the in-game UI's OnEnable has already reset its displays when
         // the game starts.
         MonoSingleton<GameManager>.Instance.PlayGame();
         MonoSingleton<UI_ScreenGradient>.Instance.EndScreenGradient();
-        yield return new WaitForSeconds(0.8f);
+        yield return new WaitForSeconds(Consts.ScreenDoFadeTime);
     }
 
     /// <summary>

@@ -52,13 +52,13 @@ public class UI_Revive : MonoBehaviour
             switch (MonoSingleton<GameManager>.Instance.ReviveTimes)
             {
                 case 0:
-                    reviveCosts = 50;
+                    reviveCosts = Consts.ReviveCosts_1;
                     break;
                 case 1:
-                    reviveCosts = 100;
+                    reviveCosts = Consts.ReviveCosts_2;
                     break;
                 case 2:
-                    reviveCosts = 200;
+                    reviveCosts = Consts.ReviveCosts_3;
                     break;
             }
             txtReviveCosts.text = reviveCosts + " 金币";

@@ -43,7 +43,7 @@ public class UI_ScreenGradient : MonoSingleton<UI_ScreenGradient>
     IEnumerator IEStartScreenGradient()
     {      
         isBlacking = true;
-        yield return new WaitForSeconds(0.8f);
+        yield return new WaitForSeconds(Consts.ScreenDoFadeTime);
         isBlacking = false;
         // The alpha is reset so the next call starts from clear. The image itself keeps its last
         // colour until another fade writes it.
@@ -59,7 +59,7 @@ public class UI_ScreenGradient : MonoSingleton<UI_ScreenGradient>
     IEnumerator IEEndScreenGradient()
     {
         isWhiting = true;
-        yield return new WaitForSeconds(0.8f);
+        yield return new WaitForSeconds(Consts.ScreenDoFadeTime);
         isWhiting = false;
         // Reset to opaque so the next fade-in starts from full black.
         colorAlpha_White = 1f;
