@@ -32,7 +32,7 @@ public class BlackHole : MonoBehaviour
             collision.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 0f);
             MonoSingleton<GameManager>.Instance.floor.SetActive(false);
             StartCoroutine(IEDisappear());
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Moon_Jump");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIBlackHole);
         }
     }
 
@@ -64,7 +64,7 @@ public class BlackHole : MonoBehaviour
             sprite.sprite = MonoSingleton<GameManager>.Instance.BGs[0];
 
             //切换bgm
-            MonoSingleton<AudioManager>.Instance.PlayBGMusic("神前暁 - フンフンフン♪だよ、らき☆すた", true);
+            MonoSingleton<AudioManager>.Instance.PlayBGMusic(Consts.BGInGame, true);
             
         }
         else if (MonoSingleton<GameManager>.Instance.player.GetComponent<Player>().InBlackHole == -1)
@@ -76,13 +76,13 @@ public class BlackHole : MonoBehaviour
             sprite.sprite = MonoSingleton<GameManager>.Instance.BGs[1];
 
             //切换bgm
-            MonoSingleton<AudioManager>.Instance.PlayBGMusic("BlackHole - 神前暁 - フンフンフン♪だよ、らき☆すた", true);
+            MonoSingleton<AudioManager>.Instance.PlayBGMusic(Consts.BGInGame_BlackHole, true);
 
             // The mirrored-world tip shows only on the first entry, since nothing here clears
             // tipsBlackHole.
             if (MonoSingleton<GameManager>.Instance.tipsBlackHole == false)
             {
-                MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("您已进入逆世界：小心！跳跃操作是反向的！！");
+                MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSBlackHole);
                 MonoSingleton<GameManager>.Instance.tipsBlackHole = true;
             }
         }

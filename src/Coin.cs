@@ -17,7 +17,7 @@ public class Coin : MonoBehaviour
             MonoSingleton<GameManager>.Instance.Coin++;
             MonoSingleton<GameManager>.Instance.Score += Consts.Score_Coin;
 
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Coin_Pickup_7");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UICoinPickUp);
         }
     }
 

@@ -1097,7 +1097,7 @@ public class GameManager : MonoSingleton<GameManager>
             enemy.SetActive(true);
             //给玩家增加游戏引导
             if(!tipsEnemy){
-                ui_Tips.SetTipsText("鸟类会攻击人类！请躲避！");
+                ui_Tips.SetTipsText(Consts.TIPSEnemy);
                 tipsEnemy = true;
             }
         }
@@ -1583,7 +1583,7 @@ public class GameManager : MonoSingleton<GameManager>
         {
             Hp += hp;
         }
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Classic_Power_Up_1");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIItemUse_Heal);
     }
 
     //玩家使用跳数技能
@@ -1631,7 +1631,7 @@ public class GameManager : MonoSingleton<GameManager>
             //指示下面的FixedUpdate玩家进行技能中
             IsNjumping_n = true;
             //播放技能音效
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Weapon_-Slinky_Laser_4");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UINJump);
             //在执行技能的时间结束后，关闭指示
             yield return new WaitForSeconds(NJumpingTime);
             IsNjumping_n = false;
@@ -1667,7 +1667,7 @@ public class GameManager : MonoSingleton<GameManager>
     }
     public void LukUp(float time)
     {
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Classic_Power_Up_1");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UISkillUse_LukUp);
         StartCoroutine(IELukUp(time));
     }
 
@@ -1690,17 +1690,17 @@ public class GameManager : MonoSingleton<GameManager>
             Advance.coinProbability = Consts.CoinProbability_Default;
             SpriteRenderer spriteRenderer = background.GetComponent<SpriteRenderer>();
             spriteRenderer.sprite = BGs[0];
-            MonoSingleton<AudioManager>.Instance.PlayBGMusic("神前暁 - フンフンフン♪だよ、らき☆すた", true);
+            MonoSingleton<AudioManager>.Instance.PlayBGMusic(Consts.BGInGame, true);
         }
         else if (player.GetComponent<Player>().InBlackHole == -1)
         {
             Advance.coinProbability = Consts.CoinProbability_BlackHole;
             SpriteRenderer spriteRenderer = background.GetComponent<SpriteRenderer>();
             spriteRenderer.sprite = BGs[1];
-            MonoSingleton<AudioManager>.Instance.PlayBGMusic("BlackHole - 神前暁 - フンフンフン♪だよ、らき☆すた", true);
+            MonoSingleton<AudioManager>.Instance.PlayBGMusic(Consts.BGInGame_BlackHole, true);
             if (!tipsBlackHole)
             {
-                ui_Tips.SetTipsText("您已进入逆世界：小心！跳跃操作是反向的！！");
+                ui_Tips.SetTipsText(Consts.TIPSBlackHole);
                 tipsBlackHole = true;
             }
         }
@@ -1710,7 +1710,7 @@ public class GameManager : MonoSingleton<GameManager>
     }
     public void OpenBlackHole()
     {
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Moon_Jump");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIBlackHole);
         StartCoroutine(IEOpenBlackHole());
     }
 
@@ -1731,7 +1731,7 @@ public class GameManager : MonoSingleton<GameManager>
     }
     public void DoubleCoins()
     {
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Classic_Power_Up_1");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UISkillUse_DoubleCoins);
         StartCoroutine(IEDoubleCoins());
     }
     #endregion

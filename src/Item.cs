@@ -84,45 +84,45 @@ public class Item : MonoBehaviour
                     // type however many are collected.
                     if (!GameManager.Instance.tipsHealDrug)
                     {
-                        GameManager.Instance.ui_Tips.SetItemText("捡到治疗药水: 服用可以恢复满血状态。");
+                        GameManager.Instance.ui_Tips.SetItemText(Consts.TIPSCollectItem_HealDrug);
                         GameManager.Instance.tipsHealDrug = true;
                     }
                     GameManager.Instance.Score += Consts.Score_Item;
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
-                    AudioManager.Instance.PlayUIAudio("Retro_Game_Health_Pickup_1");
+                    AudioManager.Instance.PlayUIAudio(Consts.UIItemPickUp_Heal);
                     break;
                 case 2://料理药
                     GameManager.Instance.GetItem(itemType);
                     if (!GameManager.Instance.tipsNJump_3)
                     {
-                        GameManager.Instance.ui_Tips.SetItemText("捡到三连跳药水: 服用可以进行三连跳。");
+                        GameManager.Instance.ui_Tips.SetItemText(Consts.TIPSCollectItem_NJump_3);
                         GameManager.Instance.tipsNJump_3 = true;
                     }
                     GameManager.Instance.Score += Consts.Score_Item;
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
-                    AudioManager.Instance.PlayUIAudio("Retro_Game_Small_Pickup_2");
+                    AudioManager.Instance.PlayUIAudio(Consts.UIItemPickUp);
                     break;
                 case 3://香料料理药
                     GameManager.Instance.GetItem(itemType);
                     if (!GameManager.Instance.tipsNJump_5)
                     {
-                        GameManager.Instance.ui_Tips.SetItemText("捡到五连跳药水: 服用可以进行五连跳。");
+                        GameManager.Instance.ui_Tips.SetItemText(Consts.TIPSCollectItem_NJump_5);
                         GameManager.Instance.tipsNJump_5 = true;
                     }
                     GameManager.Instance.Score += Consts.Score_Item;
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
-                    AudioManager.Instance.PlayUIAudio("Retro_Game_Small_Pickup_2");
+                    AudioManager.Instance.PlayUIAudio(Consts.UIItemPickUp);
                     break;
                 case 4://高级料理
                     GameManager.Instance.GetItem(itemType);
                     if (!GameManager.Instance.tipsNJump_10)
                     {
-                        GameManager.Instance.ui_Tips.SetItemText("捡到十连跳药水: 服用可以进行十连跳。");
+                        GameManager.Instance.ui_Tips.SetItemText(Consts.TIPSCollectItem_NJump_10);
                         GameManager.Instance.tipsNJump_10 = true;
                     }
                     GameManager.Instance.Score += Consts.Score_Item;
                     GameManager.Instance.AddInActiveObjectToPool(this.gameObject, ObjectType.Item);
-                    AudioManager.Instance.PlayUIAudio("Retro_Game_Small_Pickup_2");
+                    AudioManager.Instance.PlayUIAudio(Consts.UIItemPickUp);
                     break;
             }
 

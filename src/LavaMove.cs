@@ -23,7 +23,7 @@ public class LavaMove : MonoBehaviour
                         // First activation puts the lava 41 units below the camera centre. After
                         // that it rises only while it is below that centre.
                         transform.position = new Vector2(0f, Camera.main.transform.position.y - 41f);
-                        MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 火山爆发！！碰到熔岩将耗尽生命！！请抓紧时间跳跃！！");
+                        MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSLava);
                         activateLava = true;
                         MonoSingleton<AudioManager>.Instance.bgAudio.pitch = 1.2f;
                     }
@@ -44,7 +44,7 @@ public class LavaMove : MonoBehaviour
             }
             if (MonoSingleton<GameManager>.Instance.Height >= 1500 && MonoSingleton<GameManager>.Instance.Height < 2000)
             {
-                MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 越过火山区域，已安全。");
+                MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSLavaOver);
                 // moveSpeed and timer are kept, so past 2000 the lava restarts 41 units below the
                 // camera at its last speed.
                 activateLava = false;

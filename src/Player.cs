@@ -308,7 +308,7 @@ public class Player : MonoBehaviour
             MonoSingleton<GameManager>.Instance.Hp = 0;
             this.rb.velocity = new Vector2(0, 0);
             this.IsDead = true;
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Small_Damage");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIDeath);
             MonoSingleton<GameManager>.Instance.EndGame();
         }
     }
@@ -489,7 +489,7 @@ public class Player : MonoBehaviour
         // The impulse is the aim direction × press seconds × 15 × factor3. A full 1.5 s charge
         // gives 22.5 on factor3 = 1, 11.25 on 0.5 and 33.75 on 1.5.
         this.rb.AddForce(jumpingDirection * pressTime * Consts.JumpingFactor_1 * factor3, ForceMode2D.Impulse);
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Weapon_-Slinky_Laser_8");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIJump);
 
         if (isFirstTile)
         {
@@ -519,7 +519,7 @@ public class Player : MonoBehaviour
                 // Each terrain's tip is shown only once, guarded by its own flag on GameManager.
                 if (!MonoSingleton<GameManager>.Instance.tipsSandTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 沙地上的弹跳能力减半！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSSandTile);
                     MonoSingleton<GameManager>.Instance.tipsSandTile = true;
                 }
                 break;
@@ -527,7 +527,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsSandTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 沙地上的弹跳能力减半！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSSandTile);
                     MonoSingleton<GameManager>.Instance.tipsSandTile = true;
                 }
                 break;
@@ -535,7 +535,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsSandTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 沙地上的弹跳能力减半！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSSandTile);
                     MonoSingleton<GameManager>.Instance.tipsSandTile = true;
                 }
                 break;
@@ -543,7 +543,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Rock;
                 if (!MonoSingleton<GameManager>.Instance.tipsRockTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 石地上的弹跳能力提升为两倍！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSRockTile);
                     MonoSingleton<GameManager>.Instance.tipsRockTile = true;
                 }
                 break;
@@ -551,7 +551,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Rock;
                 if (!MonoSingleton<GameManager>.Instance.tipsRockTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 石地上的弹跳能力提升为两倍！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSRockTile);
                     MonoSingleton<GameManager>.Instance.tipsRockTile = true;
                 }
                 break;
@@ -559,7 +559,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Rock;
                 if (!MonoSingleton<GameManager>.Instance.tipsRockTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 石地上的弹跳能力提升为两倍！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSRockTile);
                     MonoSingleton<GameManager>.Instance.tipsRockTile = true;
                 }
                 break;
@@ -621,7 +621,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsQuicksandTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 流沙踩踏一次便会消失，请抓紧时间！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSQuicksandTile);
                     MonoSingleton<GameManager>.Instance.tipsQuicksandTile = true;
                 }
                 break;
@@ -629,7 +629,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsQuicksandTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 流沙踩踏一次便会消失，请抓紧时间！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSQuicksandTile);
                     MonoSingleton<GameManager>.Instance.tipsQuicksandTile = true;
                 }
                 break;
@@ -637,7 +637,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Sand;
                 if (!MonoSingleton<GameManager>.Instance.tipsQuicksandTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 流沙踩踏一次便会消失，请抓紧时间！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSQuicksandTile);
                     MonoSingleton<GameManager>.Instance.tipsQuicksandTile = true;
                 }
                 break;
@@ -645,7 +645,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Snow;
                 if (!MonoSingleton<GameManager>.Instance.tipsSnowTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 雪地路滑，请注意安全！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSSnowTile);
                     MonoSingleton<GameManager>.Instance.tipsSnowTile = true;
                 }
                 break;
@@ -653,7 +653,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Snow;
                 if (!MonoSingleton<GameManager>.Instance.tipsSnowTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 雪地路滑，请注意安全！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSSnowTile);
                     MonoSingleton<GameManager>.Instance.tipsSnowTile = true;
                 }
                 break;
@@ -661,7 +661,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Snow;
                 if (!MonoSingleton<GameManager>.Instance.tipsSnowTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 雪地路滑，请注意安全！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSSnowTile);
                     MonoSingleton<GameManager>.Instance.tipsSnowTile = true;
                 }
                 break;
@@ -669,7 +669,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Ice;
                 if (!MonoSingleton<GameManager>.Instance.tipsIceTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 冰地路滑，请小心慢行！弹跳能力提升为两倍！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSIceTile);
                     MonoSingleton<GameManager>.Instance.tipsIceTile = true;
                 }
                 break;
@@ -677,7 +677,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Ice;
                 if (!MonoSingleton<GameManager>.Instance.tipsIceTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 冰地路滑，请小心慢行！弹跳能力提升为两倍！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSIceTile);
                     MonoSingleton<GameManager>.Instance.tipsIceTile = true;
                 }
                 break;
@@ -685,7 +685,7 @@ public class Player : MonoBehaviour
                 factor3 = Consts.JumpingFactor_3_Ice;
                 if (!MonoSingleton<GameManager>.Instance.tipsIceTile)
                 {
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText("Tip: 冰地路滑，请小心慢行！弹跳能力提升为两倍！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetTipsText(Consts.TIPSIceTile);
                     MonoSingleton<GameManager>.Instance.tipsIceTile = true;
                 }
                 break;
@@ -739,7 +739,7 @@ public class Player : MonoBehaviour
         if (MonoSingleton<GameManager>.Instance.Hp > 1)
         {
             MonoSingleton<GameManager>.Instance.Hp--;
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Small_Hit");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIDie);
             MonoSingleton<GameManager>.Instance.floor.SetActive(false);
             this.rb.velocity = new Vector2(0, 0);
             this.transform.position = revivePos;
@@ -749,7 +749,7 @@ public class Player : MonoBehaviour
             MonoSingleton<GameManager>.Instance.Hp--;
             this.rb.velocity = new Vector2(0, 0);
             this.IsDead = true;
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Small_Damage");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIDeath);
             MonoSingleton<GameManager>.Instance.EndGame();
         }
     }
@@ -779,11 +779,11 @@ public class Player : MonoBehaviour
 
         if(InBlackHole == 1)
         {
-            MonoSingleton<AudioManager>.Instance.PlayBGMusic("神前暁 - フンフンフン♪だよ、らき☆すた", true);
+            MonoSingleton<AudioManager>.Instance.PlayBGMusic(Consts.BGInGame, true);
         }
         else if(InBlackHole == -1)
         {
-            MonoSingleton<AudioManager>.Instance.PlayBGMusic("BlackHole - 神前暁 - フンフンフン♪だよ、らき☆すた", true);
+            MonoSingleton<AudioManager>.Instance.PlayBGMusic(Consts.BGInGame_BlackHole, true);
         }
     }
 

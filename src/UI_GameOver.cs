@@ -16,7 +16,7 @@ public class UI_GameOver : MonoBehaviour
     public void OnBtnRevive()
     {
         MonoSingleton<UIManager>.Instance.OpenPanel((int)PanelType.Revive, false);
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
@@ -28,7 +28,7 @@ public class UI_GameOver : MonoBehaviour
         // lost.
         MonoSingleton<GameManager>.Instance.SaveData();
         SceneManager.LoadScene(0);
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     private void OnEnable()

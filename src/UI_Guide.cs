@@ -8,13 +8,13 @@ public class UI_Guide : MonoBehaviour
     public void OnBtnReturn()
     {
         MonoSingleton<UIManager>.Instance.Back();
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     public void OnBtnBack()
     {
         MonoSingleton<UIManager>.Instance.Back();
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
 }

@@ -48,7 +48,7 @@ public class UI_InGame : MonoBehaviour
         springFG.fillAmount = 0;
         skillFG.fillAmount = 0;
 
-        MonoSingleton<AudioManager>.Instance.PlayBGMusic("神前暁 - フンフンフン♪だよ、らき☆すた", true);
+        MonoSingleton<AudioManager>.Instance.PlayBGMusic(Consts.BGInGame, true);
     }
 
     /// <summary>
@@ -170,7 +170,7 @@ public class UI_InGame : MonoBehaviour
         // Pausing relies on timeScale 0; whatever resumes the game has to restore it and the game
         // state.
         Time.timeScale = 0;
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
@@ -189,19 +189,19 @@ public class UI_InGame : MonoBehaviour
             {
                 case 0:
                     MonoSingleton<GameManager>.Instance.NJump(10);
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText("技能效果: 十连跳！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText(Consts.TIPSSkill0);
                     break;
                 case 1:
                     MonoSingleton<GameManager>.Instance.LukUp(Consts.SkillTime_LukUp);
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText("技能效果: 物品掉率提升中↑");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText(Consts.TIPSSkill1);
                     break;
                 case 2:
                     MonoSingleton<GameManager>.Instance.OpenBlackHole();
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText("技能效果: 打开逆世界随意门！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText(Consts.TIPSSkill2);
                     break;
                 case 3:
                     MonoSingleton<GameManager>.Instance.DoubleCoins();
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText("技能效果: 双倍金币↑");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetSkillText(Consts.TIPSSkill3);
                     break;
                 default:
                     break;

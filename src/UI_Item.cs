@@ -85,19 +85,19 @@ public class UI_Item : MonoBehaviour
                     // 999 is more than any health value used here, which gives the "full health"
                     // effect.
                     MonoSingleton<GameManager>.Instance.Heal(999);
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetItemText("恢复满血状态！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetItemText(Consts.TIPSItem_HealDrug);
                     break;
                 case 2:
                     MonoSingleton<GameManager>.Instance.NJump(3);
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetItemText("三连跳！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetItemText(Consts.TIPSItem_NJump_3);
                     break;
                 case 3:
                     MonoSingleton<GameManager>.Instance.NJump(5);
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetItemText("五连跳！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetItemText(Consts.TIPSItem_NJump_5);
                     break;
                 case 4:
                     MonoSingleton<GameManager>.Instance.NJump(10);
-                    MonoSingleton<GameManager>.Instance.ui_Tips.SetItemText("十连跳！");
+                    MonoSingleton<GameManager>.Instance.ui_Tips.SetItemText(Consts.TIPSItem_NJump_10);
                     break;
                 default:
                     break;

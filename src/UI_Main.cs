@@ -25,7 +25,7 @@ public class UI_Main : MonoBehaviour
     public void OnBtnPlay()
     {
         StartCoroutine(IEPlay());
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ public class UI_Main : MonoBehaviour
     public void OnBtnGuide()
     {
         MonoSingleton<UIManager>.Instance.OpenPanel((int)PanelType.Guide, false);
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public class UI_Main : MonoBehaviour
     public void OnBtnStore()
     {
         MonoSingleton<UIManager>.Instance.OpenPanel((int)PanelType.Store, false);
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ public class UI_Main : MonoBehaviour
     public void OnBtnScores()
     {
         MonoSingleton<UIManager>.Instance.OpenPanel((int)PanelType.Rank, false);
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
@@ -77,7 +77,7 @@ public class UI_Main : MonoBehaviour
     public void OnBtnSettings()
     {
         MonoSingleton<UIManager>.Instance.OpenPanel((int)PanelType.Settings, false);
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     #endregion

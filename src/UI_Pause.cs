@@ -36,7 +36,7 @@ public class UI_Pause : MonoBehaviour
         MonoSingleton<GameManager>.Instance.gameState = GameState.RUNNING;
         Time.timeScale = 1f;
         MonoSingleton<UIManager>.Instance.Back();
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
@@ -47,7 +47,7 @@ public class UI_Pause : MonoBehaviour
         MonoSingleton<GameManager>.Instance.gameState = GameState.RUNNING;
         Time.timeScale = 1f;
         SceneManager.LoadScene(0);
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     public void UpdateCoin(int value)

@@ -67,7 +67,7 @@ public class UI_Revive : MonoBehaviour
         {
             txtReviveUp.gameObject.SetActive(false);
             txtReviveDown.gameObject.SetActive(false);
-            txtReviveCosts.text = "很抱歉，您最多只可复活3次。";
+            txtReviveCosts.text = Consts.TIPSReviveCannotRevive;
         }
 
     }
@@ -115,7 +115,7 @@ public class UI_Revive : MonoBehaviour
                 fading = false;
                 txtReviveTips.gameObject.SetActive(false);
                 MonoSingleton<UIManager>.Instance.Back();
-                MonoSingleton<AudioManager>.Instance.PlayUIAudio("coins_pay");
+                MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIPay);
                 MonoSingleton<GameManager>.Instance.player.GetComponent<Player>().Revive();
                 // The time scale is restored last, after the player is revived and the panel is
                 // closed.
@@ -123,9 +123,9 @@ public class UI_Revive : MonoBehaviour
             }
             else
             {
-                tipContent = "很抱歉，您的余额不足...";
+                tipContent = Consts.TIPSReviveCannotBuy;
                 isTipping = true;
-                MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Hit_Block_4");
+                MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIBlockBtn);
             }
         }
         else
@@ -142,6 +142,6 @@ public class UI_Revive : MonoBehaviour
         fading = false;
         txtReviveTips.gameObject.SetActive(false);
         MonoSingleton<UIManager>.Instance.Back();
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 }

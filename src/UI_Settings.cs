@@ -58,7 +58,7 @@ public class UI_Settings : MonoBehaviour
     /// </summary>
     public void OnBtnMusic_On()
     {
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
         MonoSingleton<AudioManager>.Instance.bgAudio.volume = 1;
         bgMusicBtnOn.GetComponent<Text>().color = Color.white;
         bgMusicBtnOff.GetComponent<Text>().color = Color.gray;
@@ -71,7 +71,7 @@ public class UI_Settings : MonoBehaviour
     /// </summary>
     public void OnBtnMusic_Off()
     {
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
         MonoSingleton<AudioManager>.Instance.bgAudio.volume = 0;
         bgMusicBtnOn.GetComponent<Text>().color = Color.gray;
         bgMusicBtnOff.GetComponent<Text>().color = Color.white;
@@ -81,7 +81,7 @@ public class UI_Settings : MonoBehaviour
 
     public void OnBtnSoundEffects_On()
     {
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
         MonoSingleton<AudioManager>.Instance.uiAudio.volume = 1;
         soundEffectsBtnOn.GetComponent<Text>().color = Color.white;
         soundEffectsBtnOff.GetComponent<Text>().color = Color.gray;
@@ -94,7 +94,7 @@ public class UI_Settings : MonoBehaviour
     /// </summary>
     public void OnBtnSoundEffects_Off()
     {
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
         MonoSingleton<AudioManager>.Instance.uiAudio.volume = 0;
         soundEffectsBtnOn.GetComponent<Text>().color = Color.gray;
         soundEffectsBtnOff.GetComponent<Text>().color = Color.white;
@@ -105,7 +105,7 @@ public class UI_Settings : MonoBehaviour
     public void OnBtnShare()
     {
         Debug.Log("OnBtnShare");
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
@@ -114,13 +114,13 @@ public class UI_Settings : MonoBehaviour
     public void OnBtnReturn()
     {
         MonoSingleton<UIManager>.Instance.Back();
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     public void OnBtnBack()
     {
         MonoSingleton<UIManager>.Instance.Back();
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     #endregion 函数

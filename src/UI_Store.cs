@@ -140,16 +140,16 @@ public class UI_Store : MonoBehaviour
         switch (MonoSingleton<SkinManager>.Instance.Skins[skinIDSelected].characterName)
         {
             case "Luke":
-                tipContent = "Luke，人物技能为“十连跳”。";
+                tipContent = Consts.TIPSStoreCharacter1;
                 break;
             case "Percy":
-                tipContent = "Percy，人物技能为“物品掉率提升”。";
+                tipContent = Consts.TIPSStoreCharacter2;
                 break;
             case "Jack":
-                tipContent = "Jack，人物技能为“自由进出逆世界”。";
+                tipContent = Consts.TIPSStoreCharacter3;
                 break;
             case "Cheny":
-                tipContent = "Cheny，人物技能为“双倍金币”。";
+                tipContent = Consts.TIPSStoreCharacter4;
                 break;
             default:
                 break;
@@ -165,7 +165,7 @@ public class UI_Store : MonoBehaviour
         {
             txtConfirm.text = "购 买";
         }
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_UI_Select_17");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UISkinSelectBtn);
     }
 
     /// <summary>
@@ -183,7 +183,7 @@ public class UI_Store : MonoBehaviour
             fading = false;
             txtStoreTips.gameObject.SetActive(false);
             MonoSingleton<UIManager>.Instance.Back();
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_UI_Select_18");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UISkinConfirmBtn);
 
         }
         else if (skin.price <= PlayerPrefs.GetInt("Coin", 0))
@@ -194,16 +194,16 @@ public class UI_Store : MonoBehaviour
             PlayerPrefs.SetInt("isSkin" + skinIDSelected + "UnLocked", 1);
             Init();
             RefreshSkinList();
-            tipContent = "恭喜，已成功购买商品！";
+            tipContent = Consts.TIPSStoreBuy;
             isTipping = true;
             txtConfirm.text = "确 认";
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("coins_pay");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIPay);
         }
         else
         {
-            tipContent = "很抱歉，您的余额不足...";
+            tipContent = Consts.TIPSStoreCannotBuy;
             isTipping = true;
-            MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Hit_Block_4");
+            MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIBlockBtn);
         }
     }
 
@@ -214,7 +214,7 @@ public class UI_Store : MonoBehaviour
         fading = false;
         txtStoreTips.gameObject.SetActive(false);
         MonoSingleton<UIManager>.Instance.Back();
-        MonoSingleton<AudioManager>.Instance.PlayUIAudio("Retro_Game_Click");
+        MonoSingleton<AudioManager>.Instance.PlayUIAudio(Consts.UIClickBtn);
     }
 
     /// <summary>
