@@ -1,5 +1,4 @@
 using UnityEngine;
-using static Cloud;
 
 /// <summary>
 /// A background cloud that drifts right; BGManager takes it back into the pool once x reaches 16.

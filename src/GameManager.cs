@@ -259,12 +259,12 @@ public class GameManager : MonoSingleton<GameManager>
         {
             // The old value is kept so that a drop in HP can be told apart from a heal or from
             // setting the same value again.
-            int temp = hp;
+            int oldHp = hp;
             hp = value;
             ui_InGame.UpdateHP(value);
             ui_Pause.UpdateHP(value);
             //第一次从上价值减少，触发玩家死亡
-            if (value > 0 && hp < temp)
+            if (value > 0 && hp < oldHp)
             {
                 // Die is set only when HP drops and is still above zero. Setting HP to 0 updates
                 // the UI but does not start the revive countdown.
@@ -450,8 +450,7 @@ public class GameManager : MonoSingleton<GameManager>
         if (PlayerPrefs.HasKey("IsMusicOn"))
         {
             // Any stored value other than 1 is read as off.
-            int temp = PlayerPrefs.GetInt("IsMusicOn", 1);
-            if (temp == 1)
+            if (PlayerPrefs.GetInt("IsMusicOn", 1) == 1)
             {
                 IsMusicOn = true;
             }
@@ -466,8 +465,7 @@ public class GameManager : MonoSingleton<GameManager>
         }
         if (PlayerPrefs.HasKey("IsSoundEffectsOn"))
         {
-            int temp = PlayerPrefs.GetInt("IsSoundEffectsOn", 1);
-            if (temp == 1)
+            if (PlayerPrefs.GetInt("IsSoundEffectsOn", 1) == 1)
             {
                 IsSoundEffectsOn = true;
             }
