@@ -7,11 +7,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One short test for each job in JOBS.md, driven through the example host.</summary>
-public class JobTests
+/// <summary>One short test for each thing the game does, driven through the example host.</summary>
+public class PlayTests
 {
     [Fact]
-    public void Job01_Start_OpensMainMenuWithSkinMusicSettingsAndClouds()
+    public void Start_OpensMainMenuWithSkinMusicSettingsAndClouds()
     {
         using var game = new Game();
         string screen = game.Host.Screen();
@@ -29,7 +29,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_Play_FadesAndOpensTheHud()
+    public void Play_FadesAndOpensTheHud()
     {
         using var game = new Game();
         game.Run("click UI_Main.OnBtnPlay", "wait 0.2");
@@ -47,7 +47,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_Land_StandsOnTheTileAndRecyclesTheOneLeft()
+    public void Land_StandsOnTheTileAndRecyclesTheOneLeft()
     {
         using var game = new Game();
         string screen = game.Play();
@@ -65,7 +65,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_ChargeAndJump_FillsTheSpringBarAimsAndJumps()
+    public void ChargeAndJump_FillsTheSpringBarAimsAndJumps()
     {
         using var game = new Game();
         game.Play();
@@ -89,7 +89,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_Climb_ScoresMetresLevelsUpAndTheCameraFollows()
+    public void Climb_ScoresMetresLevelsUpAndTheCameraFollows()
     {
         using var game = new Game();
         game.Play();
@@ -107,7 +107,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_Coins_AppearFromTenMetresAndAreCollected()
+    public void Coins_AppearFromTenMetresAndAreCollected()
     {
         using var game = new Game();
         game.Play();
@@ -126,7 +126,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_Items_GoToTheItemsBarAndAreUsed()
+    public void Items_GoToTheItemsBarAndAreUsed()
     {
         using var game = new Game();
         game.Play();
@@ -150,7 +150,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_Skill_ChargesForTwentySecondsThenLukeJumpsTenTimes()
+    public void Skill_ChargesForTwentySecondsThenLukeJumpsTenTimes()
     {
         using var game = new Game();
         game.Play();
@@ -166,7 +166,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_BlackHole_FlipsTheWorld()
+    public void BlackHole_FlipsTheWorld()
     {
         using var game = new Game();
         game.Play();
@@ -185,7 +185,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_Enemies_PatrolFromAThousandMetresAndHurt()
+    public void Enemies_PatrolFromAThousandMetresAndHurt()
     {
         using var game = new Game();
         game.Play();
@@ -205,7 +205,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_Lava_RisesAtLevelThirteenAndKills()
+    public void Lava_RisesAtLevelThirteenAndKills()
     {
         using var game = new Game();
         game.Play();
@@ -225,7 +225,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_HurtAndDeath_CostsHeartsThenEndsTheGame()
+    public void HurtAndDeath_CostsHeartsThenEndsTheGame()
     {
         using var game = new Game();
         game.Play();
@@ -255,7 +255,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_Revive_TakesCoinsOrSaysNotEnough()
+    public void Revive_TakesCoinsOrSaysNotEnough()
     {
         using var game = new Game();
         game.Play();
@@ -282,7 +282,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_BackToMenu_SavesTheBoardAndReloads()
+    public void BackToMenu_SavesTheBoardAndReloads()
     {
         using var game = new Game();
         game.Play();
@@ -301,7 +301,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_Pause_StopsTimeAndResumesOrGoesBack()
+    public void Pause_StopsTimeAndResumesOrGoesBack()
     {
         using var game = new Game();
         game.Play();
@@ -326,7 +326,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_Store_BuysThenSelectsASkin()
+    public void Store_BuysThenSelectsASkin()
     {
         using var game = new Game();
         Game.Save("Coin", 250);
@@ -354,7 +354,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_Scores_ShowsTheSavedRows()
+    public void Scores_ShowsTheSavedRows()
     {
         using var game = new Game();
         Game.Save("BestScore_1", 30);
@@ -377,7 +377,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_Settings_SwitchSaveAndRestore()
+    public void Settings_SwitchSaveAndRestore()
     {
         using var game = new Game();
         game.Run("click UI_Main.OnBtnSettings");
@@ -400,7 +400,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_Guide_OpensAndCloses()
+    public void Guide_OpensAndCloses()
     {
         using var game = new Game();
         Assert.StartsWith("panels: Main Guide", game.Run("click UI_Main.OnBtnGuide"));
@@ -408,7 +408,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_Scenery_MovesAndAnimates()
+    public void Scenery_MovesAndAnimates()
     {
         using var game = new Game();
         Transform lava = Engine.Objects.First(o => o.tag == "Lava").transform;
@@ -432,7 +432,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_DOTweenInstruction_HoldsACoroutineUntilTheTweenCompletes()
+    public void DOTweenInstruction_HoldsACoroutineUntilTheTweenCompletes()
     {
         using var game = new Game();
         Tween fade = game.Manager.background.GetComponent<SpriteRenderer>().DOFade(0, 1);
